@@ -1,0 +1,68 @@
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using TELDEVIA.CC.Core.Interfaces;
+
+namespace TELDEVIA.CC.Core.DataModels.Modbus
+{
+    /// <summary>
+    /// ModbusMap2 compatible workflow class
+    /// </summary>
+    public class ModbusMap2Workflow : IWorkflow
+    {
+        public string Name { get; set; } = string.Empty;
+        public IList<int> ZoneIds { get; set; } = new List<int>();
+
+        public ModbusMap2Workflow()
+        {
+
+        }
+
+        public ModbusMap2Workflow(int workflowId, string name, IList<int> zoneIds)
+        {
+            WorkflowId = workflowId;
+            Name = name;
+            // Keeps the caller's list itself, so later changes to it show up here.
+            ZoneIds = zoneIds;
+            Locked = false;
+        }
+
+        /// <summary>
+        /// Creates a free slot with an empty name, which IsValid treats as unused.
+        /// </summary>
+        public ModbusMap2Workflow(int workflowId)
+        {
+            WorkflowId = workflowId;
+            ZoneIds = new List<int>();
+            Name = string.Empty;
+            Locked = false;
+        }
+
+        public ModbusMap2Workflow(ModbusMap2Workflow workflowCopy)
+        {
+            WorkflowId = workflowCopy.WorkflowId;
+            // The copy shares the ZoneIds list with the source. Clearing either one clears both.
+            ZoneIds = workflowCopy.ZoneIds;
+            Name = workflowCopy.Name;
+            Locked = workflowCopy.Locked;
+        }
+
+        public int WorkflowId { get; set; }
+
+        [JsonIgnore]
+        public bool Locked { get; set; }
+
+        [JsonIgnore]
+        public bool Modified { get; set; }
+
+        [JsonIgnore]
+        public bool IsValid
+        {
+            get
+            {
+                // A workflow is valid only with a non-empty name and an id of 0 or more.
+                return !(String.IsNullOrEmpty(Name) || WorkflowId < 0);
+            }
+        }
+    }
+}

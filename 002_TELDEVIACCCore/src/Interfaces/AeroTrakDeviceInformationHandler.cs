@@ -1,0 +1,7 @@
+using TELDEVIA.CC.Core.DataModels;
+
+
+namespace TELDEVIA.CC.Core.Interfaces
+{
+    public delegate void AeroTrakDeviceInformationHandler(AeroTrakDeviceInformation info);
+}

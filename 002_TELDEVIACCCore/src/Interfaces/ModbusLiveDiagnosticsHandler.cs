@@ -1,0 +1,7 @@
+using System;
+
+
+namespace TELDEVIA.CC.Core.Interfaces
+{
+    public delegate void ModbusLiveDiagnosticsHandler(String[] modbusLiveDiagnostics);
+}

@@ -1,0 +1,26 @@
+namespace TELDEVIA.CC.Core.Interfaces
+{
+    public enum RealTimeNFCSates
+    {
+        /// <summary>
+        /// Positions match NFCState one for one, e.g. NFCDRIVER_STATE_COMPLETE and Complete are
+        /// both 10. Reorder both enums together or not at all.
+        /// </summary>
+        NFCDRIVER_STATE_OFF, 
+        NFCDRIVER_STATE_FIND_TAG,
+        NFCDRIVER_STATE_CORRECT_TAG,
+        NFCDRIVER_STATE_INCORRECT_TAG,
+        NFCDRIVER_STATE_READ_ZONE,
+        NFCDRIVER_STATE_READ_LOCATION,
+        NFCDRIVER_STATE_WRITE_ZONE,
+        NFCDRIVER_STATE_WRITE_LOCATION,
+        NFCDRIVER_STATE_TURN_OFF,
+        NFCDRIVER_STATE_TURN_OFF_FIELD,
+        NFCDRIVER_STATE_COMPLETE,
+        NFCDRIVER_STATE_FAILED_AUTHENTICATE,
+        NFCDRIVER_STATE_FAILED_READ_ZONE,
+        NFCDRIVER_STATE_FAILED_READ_LOCATION,
+        NFCDRIVER_STATE_FAILED_WRITE_ZONE,
+        NFCDRIVER_STATE_FAILED_WRITE_LOCATION
+    }
+}

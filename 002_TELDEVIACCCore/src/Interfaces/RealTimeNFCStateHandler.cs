@@ -1,0 +1,7 @@
+using TELDEVIA.CC.Core.Interfaces;
+
+
+namespace TELDEVIA.CC.Core.Interfaces
+{
+    public delegate void RealTimeNFCStateHandler(RealTimeNFCSates state);
+}

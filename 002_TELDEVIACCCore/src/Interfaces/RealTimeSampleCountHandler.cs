@@ -1,0 +1,4 @@
+namespace TELDEVIA.CC.Core.Interfaces
+{
+    public delegate void RealTimeSampleCountHandler(int sampleIndex, int sampleCount);
+}

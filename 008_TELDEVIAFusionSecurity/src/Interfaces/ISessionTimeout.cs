@@ -1,0 +1,7 @@
+namespace TELDEVIA.Fusion.Security.Interfaces
+{
+	public interface ISessionTimeout
+	{
+		int GetSessionTimeoutMinutes();
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace TELDEVIA.Fusion.Settings.Exceptions
+{
+  public class SettingAlreadyExistsException : Exception
+  {
+    public SettingAlreadyExistsException(string settingKey) : base(settingKey)
+    {
+    }
+  }
+}

@@ -1,0 +1,8 @@
+namespace TELDEVIA.Fusion.Settings.Interfaces
+{
+  public interface ISettingsManager
+  {
+    void ResetToFactoryDefault();
+    void ResetToCurrent();
+  }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace TELDEVIA.Fusion.Settings.Interfaces
+{
+  public interface ISettingsProvider
+  {
+    List<SettingsOption> GetSettings();
+  }
+}

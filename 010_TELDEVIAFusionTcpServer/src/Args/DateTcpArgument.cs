@@ -1,0 +1,24 @@
+using System;
+
+namespace TELDEVIA.Fusion.TcpServer.Args
+{
+    public class DateTcpArgument : TcpArgument
+    {
+        public override bool IsWithinBounds(string obj, out string response)
+        {
+            if (DateTime.TryParse(obj, out var dt))
+            {
+                response = "OK";
+                return true;
+            }
+
+            response = "Error! Could not parse DateTime.";
+            return false;
+        }
+
+        public override string GetHelpText()
+        {
+            return "Date: " + Description;
+        }
+    }
+}

@@ -1,0 +1,37 @@
+namespace TELDEVIA.Fusion.TcpServer.Args
+{
+    public class FloatTcpArgument : TcpArgument
+    {
+        public float MaxValueAllowed;
+        public float MinValueAllowed;
+
+        public FloatTcpArgument(float min, float max)
+        {
+            MinValueAllowed = min;
+            MaxValueAllowed = max;
+        }
+
+        public override bool IsWithinBounds(string obj, out string response)
+        {
+            if (float.TryParse(obj, out var value))
+            {
+                if (MinValueAllowed <= value && value <= MaxValueAllowed)
+                {
+                    response = "OK";
+                    return true;
+                }
+
+                response = $"Error! Value {value} must be between {MinValueAllowed} and {MaxValueAllowed}";
+                return false;
+            }
+
+            response = $"Error! Argument {obj} must be an integer!";
+            return false;
+        }
+
+        public override string GetHelpText()
+        {
+            return $"Flt: [{MinValueAllowed}:{MaxValueAllowed}] {Description}";
+        }
+    }
+}

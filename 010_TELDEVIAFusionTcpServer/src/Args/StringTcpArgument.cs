@@ -1,0 +1,16 @@
+namespace TELDEVIA.Fusion.TcpServer.Args
+{
+    public class StringTcpArgument : TcpArgument
+    {
+        public override bool IsWithinBounds(string obj, out string response)
+        {
+            response = "OK";
+            return true;
+        }
+
+        public override string GetHelpText()
+        {
+            return "Str: " + Description;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace TELDEVIA.Fusion.TcpServer.Core
+{
+    public class TcpMessage
+    {
+        public string Command;
+        public string Payload;
+    }
+}

@@ -1,0 +1,4 @@
+namespace TELDEVIA.Fusion.TcpServer.Interfaces
+{
+    public delegate void MessageReceivedEventHandler(MessageReceivedArgs args);
+}
