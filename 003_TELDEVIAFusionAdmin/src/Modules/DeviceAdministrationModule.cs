@@ -133,7 +133,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
 
             switch (ShutdownType)
             {
-                case ShutdownType.Shutdown:
+                case ShutdownType.Full:
                     commands = AdministrationDriver.Shutdown();
                     break;
                 case ShutdownType.ApplicationOnly:

@@ -6,7 +6,7 @@ namespace TELDEVIA.Fusion.Core.Logging
     /// <summary>
     /// Good sits after Fatal, so comparing by numeric value does not order it by severity.
     /// </summary>
-    public enum MessageLevel { Trace, Debug, Normal, Warning, Error, Fatal, Good };
+    public enum MessageLevel { Trace, Debug, Information, Normal, Info, Status, Important, Warning, Error, Critical, Fatal, Good };
 
     public delegate void MessageLoggedDelegate(LogMessage message);
 }

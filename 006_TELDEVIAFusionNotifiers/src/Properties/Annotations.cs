@@ -47,4 +47,11 @@ namespace TELDEVIA.Fusion.Notifiers.Properties
         IS_NULL = 2,
         IS_NOT_NULL = 3
     }
+    /// <summary>
+    /// Marks a method that raises PropertyChanged for the property named by its argument.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class NotifyPropertyChangedInvocatorAttribute : Attribute
+    {
+    }
 }
