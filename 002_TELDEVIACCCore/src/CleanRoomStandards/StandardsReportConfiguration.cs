@@ -294,7 +294,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
                 if (channels[i].Enabled)
                 {
                     channelStatistics[i] = new ChannelStatistics(
-                        (decimal)(channels[i].ChannelSize / 1000),
+                        (decimal)channels[i].ChannelSize / 1000,
                         false,
                         sampleRecords.Count);
                 }

@@ -5,7 +5,8 @@ namespace TELDEVIA.CC.Core.Interfaces
         /// <summary>
         /// The only member, so default(LimitsUnitType) is always Cumulative.
         /// </summary>
-        Cumulative
+        Cumulative,
+        Channel
         
     }
 }

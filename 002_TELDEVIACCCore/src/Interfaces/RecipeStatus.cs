@@ -22,5 +22,7 @@ namespace TELDEVIA.CC.Core.Interfaces
         AsBuilt,
 
         NONE,
+
+        Idle,
     }
 }
