@@ -17,7 +17,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
         // Only One instance of this class should be allowed.  It is a singleton.
         private ChinaGMP_2010_ReportConfiguration() : base("China GMP") // base Class constructor.
         {
-            standardType = Interfaces.StandardType.ChinaGMP_2010;
+            standardType = StandardType.ChinaGMP_2010;
 
             standardCutPointsMicrometres = new decimal[] { 0.5M, 5.0M };
 
