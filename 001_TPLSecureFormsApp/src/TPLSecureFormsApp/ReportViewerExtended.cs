@@ -37,11 +37,11 @@ namespace TPLSecureFormsApp
 
         foreach (ToolStripDefinition tsDef in MainFRM.ToolStripList)
         {
-          // IndexOfKey gives -1 when the key is absent. The offset is -1 for Before and +1 for
-          // After. For example, a named item at index 3 gives 2 for Before and 4 for After.
-          insertItemAt = items.IndexOfKey(tsDef.ReportViewerToolStripControlName) + (tsDef.Position == PositionWithRespectTo.Before ? -1 : 1);
+          // IndexOfKey gives -1 when the key is absent. The offset is 0 for Before and +1 for
+          // After. For example, a named item at index 3 gives 3 for Before and 4 for After.
+          insertItemAt = items.IndexOfKey(tsDef.ReportViewerToolStripControlName) + (tsDef.Position == PositionWithRespectTo.Before ? 0 : 1);
           // If returns -1 it did not find the ReportViewerToolStripControlName in the toolstrip items
-          if (insertItemAt >= 0)
+          if (items.ContainsKey(tsDef.ReportViewerToolStripControlName))
           {
             // A plain Control cannot sit in a ToolStrip directly, so it is wrapped in a
             // ToolStripControlHost. Anything else is taken to be a ToolStripItem already.
