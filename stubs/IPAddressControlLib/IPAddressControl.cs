@@ -1,0 +1,30 @@
+// Stand-in for the third-party IPAddressControlLib.IPAddressControl (an IPv4 address entry box;
+// no package registry serves it): a text box holding "a.b.c.d" with the members ConnectDialog uses.
+using System.Windows.Forms;
+
+namespace IPAddressControlLib
+{
+    public class IPAddressControl : TextBox
+    {
+        /// <summary>The real control moves between its four fields with Tab; one box has none.</summary>
+        public bool AllowInternalTab { get; set; }
+
+        public bool AutoHeight
+        {
+            get { return AutoSize; }
+            set { AutoSize = value; }
+        }
+
+        /// <summary>The four fields as bytes; an empty or unreadable field gives 0.</summary>
+        public byte[] GetAddressBytes()
+        {
+            byte[] bytes = new byte[4];
+            string[] fields = Text.Split('.');
+            for (int i = 0; i < bytes.Length && i < fields.Length; i++)
+            {
+                byte.TryParse(fields[i].Trim(), out bytes[i]);
+            }
+            return bytes;
+        }
+    }
+}
