@@ -13,6 +13,8 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
 
         IList<int> ZoneIds { get; set; }
 
+        WorkflowElementList WorkflowElements { get; set; }
+
         bool IsValid { get; }
 
         bool Locked { get; set; }

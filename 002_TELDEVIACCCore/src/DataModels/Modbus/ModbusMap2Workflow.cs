@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TELDEVIA.CC.Core.Interfaces;
 
 namespace TELDEVIA.CC.Core.DataModels.Modbus
@@ -12,6 +13,7 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
     {
         public string Name { get; set; } = string.Empty;
         public IList<int> ZoneIds { get; set; } = new List<int>();
+        public WorkflowElementList WorkflowElements { get; set; } = new WorkflowElementList();
 
         public ModbusMap2Workflow()
         {
@@ -43,6 +45,8 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
             WorkflowId = workflowCopy.WorkflowId;
             // The copy shares the ZoneIds list with the source. Clearing either one clears both.
             ZoneIds = workflowCopy.ZoneIds;
+            // The elements are copied one by one, so editing the copy leaves the source unchanged.
+            WorkflowElements = new WorkflowElementList(workflowCopy.WorkflowElements.Select(ele => (IWorkflowElement)new ModbusMap2WorkflowElement((ModbusMap2WorkflowElement)ele)));
             Name = workflowCopy.Name;
             Locked = workflowCopy.Locked;
         }

@@ -67,6 +67,25 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
         }
 
         /// <summary>
+        /// Frees, in every workflow, the elements that sample one of these locations.
+        /// </summary>
+        public void RemoveLocations(List<ILocation> locations)
+        {
+            foreach (var wrk in this)
+            {
+                foreach (var loc in locations)
+                {
+                    int index = wrk.WorkflowElements.FindIndex(ele => ele.IsValid && ele.LocationId == loc.LocationId);
+
+                    if (index != -1)
+                    {
+                        wrk.WorkflowElements.Remove(wrk.WorkflowElements[index].WorkflowElementId);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
         /// Reuses a free slot, or appends one when none is free. The new slot takes Count as its
         /// id, so with 8 slots it becomes id 8 at index 8. Modified is not set here.
         /// </summary>
