@@ -13,6 +13,10 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
     {
         public string Name { get; set; } = string.Empty;
         public IList<int> ZoneIds { get; set; } = new List<int>();
+        /// <summary>
+        /// JSON holds the elements as ModbusMap2WorkflowElement objects.
+        /// </summary>
+        [JsonProperty(ItemConverterType = typeof(WorkflowElementConverter))]
         public WorkflowElementList WorkflowElements { get; set; } = new WorkflowElementList();
 
         public ModbusMap2Workflow()

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using System;
 
 namespace TELDEVIA.CC.Core.DataModels.Modbus
@@ -53,6 +54,17 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
                 // An element is valid only with a location name and a location id of 0 or more.
                 return !(String.IsNullOrEmpty(LocationName) || LocationId < 0);
             }
+        }
+    }
+
+    /// <summary>
+    /// Reads a workflow element of a JSON workflow as a ModbusMap2WorkflowElement.
+    /// </summary>
+    public class WorkflowElementConverter : CustomCreationConverter<IWorkflowElement>
+    {
+        public override IWorkflowElement Create(Type objectType)
+        {
+            return new ModbusMap2WorkflowElement();
         }
     }
 }
