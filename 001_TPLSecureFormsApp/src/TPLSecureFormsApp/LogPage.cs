@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using TrakPro_Lite.Semaphore.Main;
 
 namespace TPLSecureFormsApp {
     public partial class LogPage : UserControl {
@@ -89,7 +88,7 @@ namespace TPLSecureFormsApp {
         /// </summary>
         private string updateFilterQuery() {
             return string.Format("{0} >= #{1}# AND {2} <= #{3}# AND {4} like '{5}' AND {6} like '{7}'",
-                LogsTable.TimeStamp, uxStartDate.Value.ToString("MM/dd/yyyy"), LogsTable.TimeStamp, uxEndDate.Value.ToString("MM/dd/yyyy"),
+                LogsTable.TimeStamp, uxStartDate.Value.ToString("MM'/'dd'/'yyyy"), LogsTable.TimeStamp, uxEndDate.Value.ToString("MM'/'dd'/'yyyy"),
                 LogsTable.Username, textBoxUser.Text.Trim().Replace("'", "''"), LogsTable.Action, textBoxAction.Text.Trim().Replace("'", "''"));
         }
 

@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using System;
 using TELDEVIA;
-using TELDEVIA.Languages;
-using TrakPro_Lite;
-using TrakPro_Lite.Semaphore.Main;
 
 namespace TPLSecureFormsApp {
     public partial class LoginFRM : Form {

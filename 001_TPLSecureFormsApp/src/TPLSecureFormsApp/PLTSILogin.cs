@@ -9,6 +9,7 @@ using TELDEVIA;
 using TELDEVIA.Fusion.Security.Accounts;
 using TELDEVIA.Fusion.Security;
 using TELDEVIA.Globals;
+using UserRole = TELDEVIA.Globals.UserRole;
 
 namespace TPLSecureFormsApp
 {
@@ -87,6 +88,7 @@ namespace TPLSecureFormsApp
                 dbVersion = DatabaseVersion;
 
                 dbAdapter.SelectCommand.CommandText = "SELECT * FROM USERS";
+                dbAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey; // Username is the key that Rows.Find looks up
                 dbAdapter.Fill(dbTables, DBTables.Users);
 
                 if (dbVersion != DB_Constants.DB_VERSION)
