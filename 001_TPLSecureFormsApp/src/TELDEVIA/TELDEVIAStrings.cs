@@ -7,5 +7,16 @@ namespace TELDEVIA
         /// </summary>
         public const string TELDEVIAAdmin = "TELDEVIAAdmin";
         public const string SuperUser = "SuperUser";
+
+        /// <summary>
+        /// Text of the instrument tree's node that holds the classification zones.
+        /// </summary>
+        public const string ClassifyNode = "Classify";
+
+        /// <summary>
+        /// Default name of a new workflow, and the header of the workflow page's sample ID column.
+        /// </summary>
+        public const string workflowName = "Workflow";
+        public const string workflowElementSampleIdColumnHeader = "Sample ID";
     }
 }

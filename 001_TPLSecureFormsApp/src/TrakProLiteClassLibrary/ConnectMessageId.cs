@@ -1,0 +1,11 @@
+namespace TrakProLiteClassLibrary
+{
+    /// <summary>
+    /// What a ConnectEventMessage reports about an instrument.
+    /// </summary>
+    public enum ConnectMessageId
+    {
+        Connected,
+        Disconnected,
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Windows.Forms;
+using TELDEVIA;
+using TELDEVIA.CC.Core;
+using TELDEVIA.Communication;
+using TPLSecureFormsApp;
+using TrakProLiteClassLibrary;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Connecting to the instrument stand-in (stubs/Instrument), started as a process on a free
+    /// loopback port with a copy of its device file.
+    /// </summary>
+    public class ConnectTests : IDisposable
+    {
+        private readonly string deviceFile = Path.GetTempFileName();
+        private readonly int port = FreePort();
+        private readonly Process instrument;
+        private readonly TELDEVIA_JSON_IPCommunication ip;
+
+        public ConnectTests()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            File.Copy(Path.Combine(dir, "Device.json"), deviceFile, true);
+            instrument = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "Instrument.exe")}\" {port} \"{deviceFile}\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true
+            });
+            // Ready once its TCP server accepts a connection (at most 10 s).
+            for (int i = 0; i < 100 && !Accepts(port); i++)
+            {
+                Thread.Sleep(100);
+            }
+            ip = new TELDEVIA_JSON_IPCommunication { Port = port };
+        }
+
+        public void Dispose()
+        {
+            instrument.Kill();
+            instrument.WaitForExit(5000);
+            File.Delete(deviceFile);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int free = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return free;
+        }
+
+        private static bool Accepts(int port)
+        {
+            try
+            {
+                using (var client = new TcpClient())
+                {
+                    client.Connect(IPAddress.Loopback, port);
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
+        }
+
+        [Fact]
+        public void FindNewDevicesListsTheInstrumentOnLoopbackAndNothingWhereNoneRuns()
+        {
+            var found = ip.FindNewDevices("127.0.0");
+            Assert.Equal(new[] { IPAddress.Loopback }, found.Select(c => c.IPAddress));
+
+            ip.Port = FreePort();
+            Assert.Empty(ip.FindNewDevices("127.0.0.1"));
+        }
+
+        [Theory]
+        [InlineData(true, 0u, new uint[] { 16, 17, 18, 19, 20 })]
+        [InlineData(false, 4u, new uint[] { 4, 5, 6, 7, 8 })]
+        public void ConnectReadsTheConfigurationAndTheRequestedRecords(bool mostRecent, uint fromRecord, uint[] sampleIds)
+        {
+            ConnectEventMessage connected = null;
+            ip.ConnectEvent += m => connected = (ConnectEventMessage)m;
+
+            JsonDevice device = ip.Connect(IPAddress.Loopback, true, 5, mostRecent, fromRecord);
+
+            Assert.Same(device, connected.Device);
+            Assert.Equal(ConnectMessageId.Connected, connected.MessageId);
+            Assert.Equal("Cleanroom Counter", device.Name);
+            Assert.Equal(8u, device.NumberOfChannels);
+            Assert.Equal(new[] { "Cleanroom A", "Corridor" }, device.Zones.GetValid().Select(z => z.Name));
+            Assert.Equal(new[] { "Door", "Hatch" }, device.Locations.GetAllFromZone(1).Select(l => l.Name));
+            Assert.Equal("Workflow", device.Workflows[0].Name);
+            Assert.Equal(3, device.Users.Count);
+            Assert.Equal(sampleIds, device.Samples.Select(s => s.SampleID));
+            Assert.Equal(4, ((JsonSampleRecord)device.Samples[0].SampleRecord).analogIn.Length);
+            ip.Disconnect(device);
+        }
+
+        [Theory]
+        [InlineData(6u)]
+        [InlineData(8u)]
+        public void TheColumnsChosenInSelectColumnsFormAreHiddenInTheDataView(uint channels)
+        {
+            using (var main = new MainFRM(null))
+            using (var form = new SelectColumnsForm(channels))
+            {
+                main.ShowRecords(new JsonDevice { NumberOfChannels = channels });
+                form.columns = new SelectColumnsForm.HideColumns(false) { hideID = true, hideCh2 = true, hideCh7 = true, hideA4 = true };
+                form.Show();
+                form.Close();
+                main.HideDataColumns(form.columns);
+
+                var grid = (DataGridView)main.Controls.Find("uxDataGrid", true)[0];
+                var shown = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name);
+                var expected = new[] { "Type", "Device Status", "Sample Time", "Ch 1", "Ch 3", "Ch 4", "Ch 5", "Ch 6" }
+                    .Concat(channels == 8 ? new[] { "Ch 8" } : new string[0])
+                    .Concat(new[] { "VoL", "Analog 1", "Analog 2", "Analog 3" });
+                Assert.Equal(expected, shown);
+            }
+        }
+
+        [Fact]
+        public void SaveCurrentConfigFileWritesAValidFileAndTheInstrumentHoldsTheChange()
+        {
+            JsonDevice device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
+            device.Zones[1].Name = "Corridor B";
+
+            string path;
+            using (var main = new MainFRM(null))
+            {
+                path = main.SaveCurrentConfigFile(device);
+            }
+            DeviceConfigurationFile file = DeviceConfigurationFile.Deserialize(path);
+            File.Delete(path);
+            Assert.True(file.IsValid());
+            Assert.Equal(new[] { "Cleanroom A", "Corridor B" }, file.NewConfiguration.Zones.Select(z => z.Name));
+
+            ip.Disconnect(device);
+            device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
+            Assert.Equal("Corridor B", device.Zones[1].Name);
+            ip.Disconnect(device);
+        }
+    }
+}
