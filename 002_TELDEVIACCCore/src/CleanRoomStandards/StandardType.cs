@@ -35,6 +35,16 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
         /// China GMP.
         /// </summary>
         [EnumMember(Value = "China GMP")]
-        ChinaGMP_2010
+        ChinaGMP_2010,
+
+        // Standards that the desktop program's zone page knows but that have no configuration
+        // here, so none of them can be selected.
+        STNDRD_dual,
+        STNDRD_dualOperational,
+        STNDRD_dualRocket,
+        STNDRD_IsoRocket,
+        UserDefined,
+        BSI_PAS_210_CONTAMCLASS,
+        ISO_14644_2023
     };
 }

@@ -28,6 +28,15 @@ namespace TELDEVIA.CC.Core.Interfaces
     {
         FeetCubed = 1,
         MetresCubed,
-        Litres
+        Litres,
+
+        // The desktop program's names for the same three units.
+        CubicFeet = FeetCubed,
+        FT3 = FeetCubed,
+        cf = FeetCubed,
+        CubicMeters = MetresCubed,
+        M3 = MetresCubed,
+        m3 = MetresCubed,
+        Liters = Litres
     }
 }

@@ -1,4 +1,6 @@
 using TELDEVIA.CC.Core.CleanRoomStandards;
+using TELDEVIA.CC.Core.Interfaces;
+using TELDEVIA.CC.Core.Misc;
 
 namespace TELDEVIA.CC.Core.DataModels.CCDisk
 {
@@ -17,5 +19,12 @@ namespace TELDEVIA.CC.Core.DataModels.CCDisk
         public uint SampleID { get; }
 
         public decimal VolumeLitres { get; }
+
+        /// <summary>A volume in litres given in the units, e.g. 1000 L is 1 m³.</summary>
+        public static decimal ConvertLitresVolume(decimal volumeLitres, VolumeType units)
+        {
+            return (decimal)VolumeCalculator.ConvertVolumeLiterToUnit((double)volumeLitres,
+                units == VolumeType.FeetCubed ? VolumeDisplayUnits.Ft3 : units == VolumeType.MetresCubed ? VolumeDisplayUnits.M3 : VolumeDisplayUnits.L);
+        }
     }
 }
