@@ -82,6 +82,7 @@ namespace TPLSecureFormsApp
             // 
             this.uxDataGrid.AllowUserToAddRows = false;
             this.uxDataGrid.AllowUserToDeleteRows = false;
+            this.uxDataGrid.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.uxDataGrid.Dock = System.Windows.Forms.DockStyle.Fill;
             this.uxDataGrid.Name = "uxDataGrid";
             this.uxDataGrid.ReadOnly = true;

@@ -33,7 +33,7 @@ namespace TPLSecureFormsApp
             {
                 GetChildNode(deviceNode, "Workflow", NodeType.Workflow, true);
             }
-            deviceNode.Expand();
+            deviceNode.ExpandAll();
             return deviceNode;
         }
 
