@@ -100,8 +100,8 @@ namespace System.Data.OleDb
         }
 
         /// <summary>
-        /// The name is kept for show only: the SQL's '?' placeholders take the parameters in the order
-        /// they are added, as OLE DB does.
+        /// The name is not handed on: the SQL's '?' placeholders take the parameters in the order they
+        /// are added, as OLE DB does.
         /// </summary>
         public DbParameter Add(string parameterName, OleDbType oleDbType, int size, string sourceColumn)
         {
