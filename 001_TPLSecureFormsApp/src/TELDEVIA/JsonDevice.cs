@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using TELDEVIA.CC.Core.DataModels.CCDisk;
 using TELDEVIA.CC.Core.DataModels.Modbus;
@@ -23,6 +24,9 @@ namespace TELDEVIA
 
         public int[] ChannelSizes { get; set; }
 
+        [JsonIgnore]
+        public decimal[] CalibratedCutPointSizesMicrometres => ChannelSizes.Select(size => size / 1000m).ToArray();
+
         public decimal FlowRateLitresPerMinute { get; set; }
 
         public int RecipeLabelLength { get; set; }
@@ -35,6 +39,9 @@ namespace TELDEVIA
         public int MaxLocations { get; set; }
 
         public int MaxWorkflows { get; set; }
+
+        /// <summary>Number of user accounts the instrument takes.</summary>
+        public int MaxUsers { get { return Users.MaxUsers; } set { Users.MaxUsers = value; } }
 
         [JsonIgnore]
         public bool HasZones => Zones.Count > 0;
