@@ -20,6 +20,7 @@ namespace TPLSecureFormsApp
             this.connectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.disconnectMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.dataColumnsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.standardsReportMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uxPagePanel = new System.Windows.Forms.Panel();
             this.uxDeviceTree = new System.Windows.Forms.TreeView();
             this.uxDataGrid = new System.Windows.Forms.DataGridView();
@@ -34,6 +35,7 @@ namespace TPLSecureFormsApp
             this.connectMenuItem,
             this.disconnectMenuItem,
             this.dataColumnsMenuItem,
+            this.standardsReportMenuItem,
             this.activityLogMenuItem});
             this.uxMenuStrip.Location = new System.Drawing.Point(0, 0);
             this.uxMenuStrip.Name = "uxMenuStrip";
@@ -67,6 +69,13 @@ namespace TPLSecureFormsApp
             this.dataColumnsMenuItem.Size = new System.Drawing.Size(118, 20);
             this.dataColumnsMenuItem.Text = "Data View Columns";
             this.dataColumnsMenuItem.Click += new System.EventHandler(this.dataColumnsMenuItem_Click);
+            // 
+            // standardsReportMenuItem
+            // 
+            this.standardsReportMenuItem.Name = "standardsReportMenuItem";
+            this.standardsReportMenuItem.Size = new System.Drawing.Size(110, 20);
+            this.standardsReportMenuItem.Text = "Standards Report";
+            this.standardsReportMenuItem.Click += new System.EventHandler(this.standardsReportMenuItem_Click);
             // 
             // uxDeviceTree
             // 
@@ -124,6 +133,7 @@ namespace TPLSecureFormsApp
         private System.Windows.Forms.ToolStripMenuItem connectMenuItem;
         private System.Windows.Forms.ToolStripMenuItem disconnectMenuItem;
         private System.Windows.Forms.ToolStripMenuItem dataColumnsMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem standardsReportMenuItem;
         private System.Windows.Forms.TreeView uxDeviceTree;
         private System.Windows.Forms.DataGridView uxDataGrid;
     }
