@@ -69,6 +69,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
 
         public override void DoSlowWork()
         {
+            base.DoSlowWork();
             if (_refreshWifiNetworks)
             {
                 if (DualThreadEngine.InDiagnosticMode)
@@ -135,7 +136,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
                 OnAccessPointDisconnected();
             }
             else if (_selectedAccessPoint != null && connectedPoint != null &&
-                     !_selectedAccessPoint.Equals(connectedPoint))
+                     _selectedAccessPoint.SSID != connectedPoint.SSID)
             {
                 _selectedAccessPoint = connectedPoint;
                 changed = true;

@@ -21,6 +21,7 @@ namespace TELDEVIA.Fusion.TcpServer.Core
         private IFileTransferProtocol _currentTransfer;
         private string _welcomeMessage;
         private FileStream _fileStream;
+        private readonly Thread _clientReaderthread;
 
         public event ObjectHandler ClosedEvent;
 
@@ -50,12 +51,19 @@ namespace TELDEVIA.Fusion.TcpServer.Core
             _client = client;
             _port = port;
             _welcomeMessage = message;
-            var clientReaderthread = new Thread(ClientReader)
+            _clientReaderthread = new Thread(ClientReader)
             {
                 Name = $"Tcp Server {nickname}",
                 IsBackground = true
             };
-            clientReaderthread.Start();
+        }
+
+        /// <summary>
+        /// Starts reading; called once the server has subscribed, so no message is raised unheard.
+        /// </summary>
+        public void Start()
+        {
+            _clientReaderthread.Start();
         }
 
         /// <summary>
@@ -104,7 +112,7 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                                     totalBytesRead++;
                                     Logger.LogMessage(MessageLevel.Debug, $"{totalBytesRead}, {_currentTransfer.ExpectedBytes}");
 
-                                    if (totalBytesRead > _currentTransfer.ExpectedBytes)
+                                    if (totalBytesRead >= _currentTransfer.ExpectedBytes)
                                     {
                                         totalBytesRead = 0;
                                         _fileStream.Dispose();

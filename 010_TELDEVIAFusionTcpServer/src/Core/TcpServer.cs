@@ -49,7 +49,8 @@ namespace TELDEVIA.Fusion.TcpServer.Core
         public void Terminate()
         {
             _running = false;
-            foreach (var client in Clients)
+            _tcpListener?.Stop();
+            foreach (var client in Clients.ToArray())
             {
                 client.Terminate();
             }
@@ -72,6 +73,7 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                     newClient.MessageReceivedEvent += ListenerOnMessageReceivedEvent;
                     newClient.ClosedEvent += ListenerClosedEvent;
                     Clients.Add(newClient);
+                    newClient.Start();
                 }
             }
             catch (SocketException socketEm)
@@ -92,7 +94,10 @@ namespace TELDEVIA.Fusion.TcpServer.Core
         {
             if (obj is ClientListener listener)
             {
-                Clients.Remove(listener);
+                lock (Clients)
+                {
+                    Clients.Remove(listener);
+                }
             }
         }
 
