@@ -14,6 +14,11 @@ namespace TELDEVIA
         public const string ClassifyNode = "Classify";
 
         /// <summary>
+        /// Start of the automatic names of new locations (Location01, Location02, ...).
+        /// </summary>
+        public const string Location = "Location";
+
+        /// <summary>
         /// Default name of a new workflow, and the header of the workflow page's sample ID column.
         /// </summary>
         public const string workflowName = "Workflow";

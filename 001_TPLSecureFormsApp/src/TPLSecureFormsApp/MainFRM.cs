@@ -41,6 +41,8 @@ namespace TPLSecureFormsApp
                 uxDataGrid.Columns.Add(name, name);
             }
             ipCommunication.ConnectEvent += ipCommunication_ConnectEvent;
+            uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelect;
+            FormClosing += MainFRM_FormClosingZone;
         }
 
         /// <summary>
@@ -115,6 +117,7 @@ namespace TPLSecureFormsApp
         {
             if (e.Node.Tag is JsonDevice device)
                 ShowRecords(device);
+            ShowZonePage(e.Node);
         }
 
         /// <summary>

@@ -8,6 +8,8 @@ using TrakProLiteClassLibrary;
 using TELDEVIA.Globals;
 using TELDEVIA.CC.Core;
 using TELDEVIA.CC.Core.CleanRoomStandards;
+using TELDEVIA.CC.Core.DataModels.CCDisk;
+using TELDEVIA.CC.Core.DataModels.Modbus;
 using TELDEVIA.CC.Core.Interfaces;
 using TELDEVIA;
 using TELDEVIA.Communication;
@@ -354,7 +356,7 @@ namespace TPLSecureFormsApp
                 // Zones are matched by both name and type, so a monitoring and a classification
                 // zone may share a name.
                 foundZone = (TRAKPRO_ZONE)instrument.Zones.Find(z => z.Name.Equals(zoneName) &&
-                    z.Type.Equals(zoneType));
+                    z.ZoneType.Equals(zoneType));
             }
             if (foundZone == null)
             {
@@ -532,7 +534,7 @@ namespace TPLSecureFormsApp
             uxAsBuiltClass.SuspendLayout();
             uxAtRestClass.SuspendLayout();
             uxInOperationClass.SuspendLayout();
-            List<string> classLevels = selectedStandard.ClassLevelStrings;
+            List<string> classLevels = selectedStandard.ClassLevelStrings.ToList();
             foreach (string classLevel in classLevels)
             {
                 uxAsBuiltClass.Items.Add(classLevel);
@@ -559,8 +561,8 @@ namespace TPLSecureFormsApp
             uxArea.Text = selectedZone.Area.ToString();
             // Any area unit other than feet or metres leaves both radio buttons unchecked and the
             // area goes to the metres setter.
-            uxSqFt.Checked = (selectedZone.AreaUnits == (byte)AreaUnits.ft2);
-            uxSqMtr.Checked = (selectedZone.AreaUnits == (byte)AreaUnits.m2);
+            uxSqFt.Checked = (selectedZone.AreaUnits == AreaUnits.ft2);
+            uxSqMtr.Checked = (selectedZone.AreaUnits == AreaUnits.m2);
             if (uxSqFt.Checked)
             {
                 selectedStandard.RoomAreaSquareFeet = selectedZone.Area;
@@ -1040,7 +1042,7 @@ namespace TPLSecureFormsApp
             if (selectedZone == null) return;
             if (!uxSqFt.Checked) return;
 
-            selectedZone.AreaUnits = (ushort)AreaUnits.ft2;
+            selectedZone.AreaUnits = AreaUnits.ft2;
             // Re-run the area text handling so the value is processed under the newly chosen
             // units.
             uxArea_TextChanged(this, new EventArgs());
@@ -1052,7 +1054,7 @@ namespace TPLSecureFormsApp
             if (selectedZone == null) return;
             if (!uxSqMtr.Checked) return;
 
-            selectedZone.AreaUnits = (ushort)AreaUnits.m2;
+            selectedZone.AreaUnits = AreaUnits.m2;
             uxArea_TextChanged(this, new EventArgs());
         }
 
@@ -1275,7 +1277,7 @@ namespace TPLSecureFormsApp
                 newZone.ZoneClass = selectedZone.ZoneClass;
                 newZone.ZoneAtRestClass = selectedZone.ZoneAtRestClass;
                 newZone.ZoneInOperationClass = selectedZone.ZoneInOperationClass;
-                newZone.Standard = selectedZone.Standard;
+                newZone.Standard = (StandardType)selectedZone.Standard;
                 newZone.AreaUnits = selectedZone.AreaUnits;
                 newZone.Area = selectedZone.Area;
                 newZone.LargestParticle = selectedZone.LargestParticle;
@@ -3026,7 +3028,7 @@ namespace TPLSecureFormsApp
        private bool IsLimitsValid()
         {
             bool valid = true;
-            ushort[] particleSizeChannels = selectedZone.Recipe.ChannelSizes;
+            int[] particleSizeChannels = selectedZone.Recipe.ChannelSizes;
             // Only enabled channels must have nonzero limits. Which limits are required depends on
             // the zone: all four for a Cleanroom zone, the action limits including As Built for
             // standard 1, and otherwise the At Rest and In Operation action limits. The first zero
@@ -3234,7 +3236,7 @@ namespace TPLSecureFormsApp
             string newZoneName = uxZone.Text.Trim();
             // Names need to be unique only among zones of the same type. The zone being edited is
             // excluded by its id, so saving it without renaming it passes.
-            TrakProLiteClassLibrary.IZone existingZone = instrument.Zones.Find(z => z.Name == newZoneName && z.Type == selectedZone.Type && z.ZoneId != selectedZone.ZoneId);
+            TrakProLiteClassLibrary.IZone existingZone = (TrakProLiteClassLibrary.IZone)instrument.Zones.Find(z => z.Name == newZoneName && z.ZoneType == selectedZone.Type && z.ZoneId != selectedZone.ZoneId);
             if (existingZone != null)
             {
                 System.Windows.Forms.MessageBox.Show("The name selected is already defined on the instrument.  Please select a different name.");
@@ -3262,7 +3264,7 @@ namespace TPLSecureFormsApp
             SetModified(false);
 
             bool typeChanged = false;
-            TrakProLiteClassLibrary.IZone zone = instrument.Zones.Find(z => z.ZoneId == selectedZone.ZoneId);
+            TrakProLiteClassLibrary.IZone zone = (TrakProLiteClassLibrary.IZone)instrument.Zones.Find(z => z.ZoneId == selectedZone.ZoneId);
             // The type change is detected by comparing with the copy still stored on the
             // instrument. This must happen before that copy is replaced below.
             if (zone != null && selectedZone.Type != zone.Type) typeChanged = true;
@@ -3279,7 +3281,7 @@ namespace TPLSecureFormsApp
 
             if (locationsCopy != null)
             {
-                foreach (TrakProLiteClassLibrary.ILocation lt in locationsCopy.GetValid())
+                foreach (ILocation lt in locationsCopy.GetValid())
                 {
                     // A location with ZoneId -1 has its name cleared before it is stored.
                     if (lt.ZoneId == -1) lt.Name = string.Empty;
@@ -3317,7 +3319,7 @@ namespace TPLSecureFormsApp
                 {
                     // Locations are taken from locationsCopy by zone id. This assumes
                     // locationsCopy is set whenever the type changes to Maintenance.
-                    List<TrakProLiteClassLibrary.ILocation> zoneLocations = locationsCopy.FindAll(loc => loc.ZoneId == selectedZone.ZoneId);
+                    List<ILocation> zoneLocations = locationsCopy.FindAll(loc => loc.ZoneId == selectedZone.ZoneId);
                     instrument.Workflows.RemoveLocations(zoneLocations);
                 }
             }

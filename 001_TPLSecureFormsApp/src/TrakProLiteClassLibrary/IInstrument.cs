@@ -21,6 +21,9 @@ namespace TrakProLiteClassLibrary
         /// <summary>Channel sizes in nanometres, smallest first.</summary>
         int[] ChannelSizes { get; }
 
+        /// <summary>The channel sizes in micrometres.</summary>
+        decimal[] CalibratedCutPointSizesMicrometres { get; }
+
         uint NumberOfChannels { get; }
 
         decimal FlowRateLitresPerMinute { get; }

@@ -1,4 +1,7 @@
+using Newtonsoft.Json;
+using TELDEVIA.CC.Core.CleanRoomStandards;
 using TELDEVIA.CC.Core.DataModels.Modbus;
+using TELDEVIA.CC.Core.Interfaces;
 
 namespace TrakProLiteClassLibrary
 {
@@ -21,8 +24,26 @@ namespace TrakProLiteClassLibrary
         {
         }
 
+        /// <summary>
+        /// The copy has its own recipe, so that editing the copy leaves the zone as it is.
+        /// </summary>
         public JsonZone(JsonZone zoneCopy) : base(zoneCopy)
         {
+            if (zoneCopy.Recipe != null)
+                Recipe = JsonConvert.DeserializeObject<JsonRecipe>(JsonConvert.SerializeObject(zoneCopy.Recipe));
+        }
+
+        [JsonIgnore]
+        public ZoneType Type
+        {
+            get { return ZoneType; }
+            set { ZoneType = value; }
+        }
+
+        ushort IZone.Standard
+        {
+            get { return (ushort)Standard; }
+            set { Standard = (StandardType)value; }
         }
 
         public new JsonRecipe Recipe

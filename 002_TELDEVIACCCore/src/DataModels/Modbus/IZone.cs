@@ -25,6 +25,14 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
 
         ushort ZoneClass { get; set; }
 
+        /// <summary>Classes of the At Rest and In Operation states; ZoneClass is the As Built one.</summary>
+        ushort ZoneAtRestClass { get; set; }
+
+        ushort ZoneInOperationClass { get; set; }
+
+        /// <summary>Largest particle size (micrometres) that the zone's class requires.</summary>
+        decimal LargestParticle { get; set; }
+
         RecipeStatus ZoneState { get; set; }
 
         bool IsValid { get; }

@@ -40,6 +40,9 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
             Recipe = zoneCopy.Recipe;
             Standard = zoneCopy.Standard;
             ZoneClass = zoneCopy.ZoneClass;
+            ZoneAtRestClass = zoneCopy.ZoneAtRestClass;
+            ZoneInOperationClass = zoneCopy.ZoneInOperationClass;
+            LargestParticle = zoneCopy.LargestParticle;
             ZoneState = zoneCopy.ZoneState;
         }
 
@@ -58,6 +61,12 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
         public StandardType Standard { get; set; }
 
         public ushort ZoneClass { get; set; }
+
+        public ushort ZoneAtRestClass { get; set; }
+
+        public ushort ZoneInOperationClass { get; set; }
+
+        public decimal LargestParticle { get; set; }
 
         public RecipeStatus ZoneState { get; set; }
 
