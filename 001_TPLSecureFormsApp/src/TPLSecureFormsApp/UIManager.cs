@@ -71,7 +71,7 @@ namespace TPLSecureFormsApp
             zoneNode.Tag = NodeType.Zone;
             foreach (ILocation loc in locs)
             {
-                zoneNode.Nodes.Add(loc.Name).Tag = NodeType.LOCATION;
+                zoneNode.Nodes.Add(loc.Name, loc.Name).Tag = NodeType.LOCATION;
             }
             return zoneNode;
         }

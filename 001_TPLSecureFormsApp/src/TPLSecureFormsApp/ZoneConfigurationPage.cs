@@ -1357,7 +1357,7 @@ namespace TPLSecureFormsApp
             AuditLogManager.Instance.LogAction(loginManager.CurrentUser, auditLogAction);
 
             TreeNode zoneNode = selectedZoneNode.Parent;
-            treeView.Nodes.Remove(selectedZoneNode);
+            selectedZoneNode.Remove();
 
             if (zoneNode != null)
             {
@@ -3309,7 +3309,7 @@ namespace TPLSecureFormsApp
                 // The node is removed and then re-added under the Monitor node for a Cleanroom
                 // zone, or the Classify node otherwise. It is reselected so the tree keeps
                 // pointing at the saved zone.
-                treeView.Nodes.Remove(selectedZoneNode);
+                selectedZoneNode.Remove();
                 newParentNode.Nodes.Add(tn);
                 treeView.SelectedNode = tn;
                 selectedZoneNode = tn;
