@@ -43,6 +43,8 @@ namespace TPLSecureFormsApp
             ipCommunication.ConnectEvent += ipCommunication_ConnectEvent;
             uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelect;
             FormClosing += MainFRM_FormClosingZone;
+            uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelectWorkflow;
+            FormClosing += MainFRM_FormClosingWorkflow;
         }
 
         /// <summary>
@@ -118,6 +120,7 @@ namespace TPLSecureFormsApp
             if (e.Node.Tag is JsonDevice device)
                 ShowRecords(device);
             ShowZonePage(e.Node);
+            ShowWorkflowPage(e.Node);
         }
 
         /// <summary>

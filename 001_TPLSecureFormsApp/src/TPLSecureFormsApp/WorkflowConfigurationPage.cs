@@ -7,12 +7,15 @@ using System.Windows.Forms;
 using TrakProLiteClassLibrary;
 using TELDEVIA;
 using TELDEVIA.Globals;
+using TELDEVIA.CC.Core.DataModels.Modbus;
 using TPLSecureFormsApp.Properties;
 
 #endregion
 
 namespace TPLSecureFormsApp
 {
+    using IZone = TrakProLiteClassLibrary.IZone;
+
     public class WorkflowConfigurationPage : UserControl
     {
         private IInstrument instrument;
@@ -130,10 +133,10 @@ namespace TPLSecureFormsApp
 
             // add all the zones to the drop down list box.
             uxZones.Items.Clear();
-            foreach (var z in instrument.Zones)
+            foreach (IZone z in instrument.Zones)
             {
                 // Only valid zones of type INSTRUMENT are offered for picking locations.
-                if (z.IsValid && z.Type == TELDEVIA.CC.Core.Interfaces.ZoneType.INSTRUMENT)
+                if (z.IsValid && z.Type == TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Monitor)
                 {
                     uxZones.Items.Add(z);
                 }
