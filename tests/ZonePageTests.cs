@@ -54,7 +54,12 @@ namespace Tests
                     Thread.Sleep(100);
                 }
             }
-            db.LoginMgr.CurrentUser = "engineer";
+            if (db.LoginMgr.GetPermissions("zones") == null)
+            {
+                db.LoginMgr.GetUsersTable().Rows.Add("zones", db.LoginMgr.HashPassword("pw"), true, "FactoryOperator", DateTime.Now, 30, false);
+                db.LoginMgr.UpdateTable();
+            }
+            db.LoginMgr.CurrentUser = "zones";
             main = new MainFRM(db.LoginMgr);
             main.Show();
             tree = (TreeView)main.Controls.Find("uxDeviceTree", true)[0];
@@ -117,7 +122,7 @@ namespace Tests
 
         private List<string> Actions()
         {
-            return db.Sql("SELECT Action FROM Logs WHERE Action LIKE 'Zone Modify:%'").Select(r => (string)r[0]).ToList();
+            return db.Sql("SELECT Action FROM Logs WHERE Username = 'zones'").Select(r => (string)r[0]).ToList();
         }
 
 
@@ -144,6 +149,36 @@ namespace Tests
             Assert.DoesNotContain(All(tree.Nodes), n => n.Text == "Annex");
             Assert.Equal(new[] { "Zone Modify: Zone Zone03 added.", "Zone Modify: Zone Annex modified.", "Zone Modify: Zone Annex deleted." },
                 Actions().Skip(Actions().Count - 3));
+        }
+
+        [Fact]
+        public void AddNewWithoutAZoneMakesOneWithTheInstrumentsChannels()
+        {
+            tree.SelectedNode = All(tree.Nodes).First(n => NodeType.Monitor.Equals(n.Tag));
+            page = (ZoneConfigurationPage)main.Controls.Find("uxPagePanel", true)[0].Controls[0];
+            C<Button>("uxZoneCreate").PerformClick();
+            C<TextBox>("uxLocationEdit").Text = "Entry";
+            C<Button>("uxLocationAdd").PerformClick();
+            Assert.Empty(Answering(DialogResult.OK, () => C<Button>("buttonSave").PerformClick()));
+
+            IZone zone = (IZone)Reconnect().Zones.Find(z => z.Name == "Zone03");
+            Assert.Equal(device.ChannelSizes, zone.Recipe.ChannelSizes.Take(8));
+            Assert.Equal("Entry", Reconnect().Locations.GetAllFromZone(zone.ZoneId).Single().Name);
+        }
+
+        [Fact]
+        public void AZoneMadeClassificationMovesToTheClassifyNodeOnSave()
+        {
+            Select("Corridor");
+            C<RadioButton>("radioButtonClassificationType").Checked = true;
+            Assert.Equal("ISO 14644-1:2015", C<ComboBox>("uxStandard").Text);
+            C<Button>("uxLocationAuto").PerformClick();
+            Assert.Empty(Answering(DialogResult.OK, () => C<Button>("buttonSave").PerformClick()));
+
+            Assert.Equal(new[] { "Corridor", TELDEVIAStrings.ClassifyNode }, new[] { tree.SelectedNode.Text, tree.SelectedNode.Parent.Text });
+            IZone corridor = (IZone)Reconnect().Zones[1];
+            Assert.Equal(TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Classify, corridor.Type);
+            Assert.Equal(1, corridor.Standard);
         }
 
         [Fact]

@@ -1289,6 +1289,8 @@ namespace TPLSecureFormsApp
             {
                 selectedZone = new JsonZone();
                 locationsCopy.Clear();
+                newZone.Recipe = new JsonRecipe();
+                newZone.Recipe.SetDefaults(instrument.ChannelSizes, (int)instrument.NumberOfChannels);
             }
 
             // Start numbering after the count of valid zones and step forward past any name

@@ -12,14 +12,20 @@ namespace TrakProLiteClassLibrary
     /// </summary>
     public class JsonRecipe : ModbusMap2Recipe
     {
+        /// <summary>
+        /// A recipe with CC Core's default times.
+        /// </summary>
         public JsonRecipe() : base(-1)
         {
+            SampleTime = Recipe.DefaultSampleTime;
+            HoldTime = Recipe.DefaultHoldTime;
+            DelayTime = Recipe.DefaultDelayTime;
         }
 
         /// <summary>SampleTime is the As Built sample time; these are the other two room states'.</summary>
-        public TimeSpan AtRestSampleTime { get; set; }
+        public TimeSpan AtRestSampleTime { get; set; } = Recipe.DefaultSampleTime;
 
-        public TimeSpan InOperationSampleTime { get; set; }
+        public TimeSpan InOperationSampleTime { get; set; } = Recipe.DefaultSampleTime;
 
         /// <summary>Per channel alert and action limits of the room states (counts in LimitsCountUnits).</summary>
         public uint[] AtRestAlertThreshold { get; set; } = new uint[Recipe.MaxChannelCount];
