@@ -181,6 +181,17 @@ namespace Tests
             Assert.Equal(1, corridor.Standard);
         }
 
+        [Theory]
+        [InlineData(DialogResult.No, "Corridor")]
+        [InlineData(DialogResult.Yes, "Cleanroom A")]
+        public void LeavingAChangedZoneAsksFirst(DialogResult answer, string shown)
+        {
+            Select("Corridor");
+            C<TextBox>("uxZone").Text = "Corridor 2";
+            Assert.Equal(new[] { "Changes have been made. Do you want to discard them?" }, Answering(answer, () => Select("Cleanroom A")));
+            Assert.Equal(shown, tree.SelectedNode.Text);
+        }
+
         [Fact]
         public void LocationsAreAddedAutoAddedToTheMinimumAndRemoved()
         {
