@@ -91,8 +91,8 @@ namespace TPLSecureFormsApp
             criteria.Rows.Add("Samples per location", data.minSamplesPerLocation, data.actualSamplesPerLocation, data.minSamplesMet);
             criteria.Rows.Add("Sample volume (L)", Math.Round(data.minSampleVolumeinL, 2), data.actualSampleVolumeinL, data.minSampleVolumeMet);
             criteria.Rows.Add("Sample time", data.minSampleTime, data.actualSampleTime, data.minSampleTimeMet);
-            criteria.Rows.Add("Samples consistent", "", "", data.samplesConsistent);
-            criteria.Rows.Add("Instrument error", "", "", !data.instrError);
+            criteria.Rows.Add("Samples consistent", true, data.samplesConsistent, data.samplesConsistent);
+            criteria.Rows.Add("Instrument error", false, data.instrError, !data.instrError);
 
             DataTable channels = new DataTable();
             foreach (string column in new[] { "Size (um)", "Min", "Max", "Mean", "SD", "SE", "Limit (/m3)", "Exceeded", "Locations over limit" })
