@@ -439,7 +439,7 @@ namespace TPLSecureFormsApp
 
             // The parent is read before the node is removed from the tree.
             TreeNode parentBranch = selectedUserNode.Parent;
-            treeView.Nodes.Remove(treeView.SelectedNode);
+            treeView.SelectedNode.Remove();
 
             if (parentBranch != null)
             {

@@ -21,6 +21,7 @@ namespace TPLSecureFormsApp
         private TELDEVIALoginManager loginMgr = null;
         private TELDEVIA_JSON_IPCommunication ipCommunication = new TELDEVIA_JSON_IPCommunication();
         private UIManager uiManager = new UIManager();
+        private InstrumentUserConfigurationPage userPage;
 
         /// <summary>The instrument whose sample records the data view shows, and the columns hidden.</summary>
         private JsonDevice shownDevice;
@@ -41,6 +42,8 @@ namespace TPLSecureFormsApp
                 uxDataGrid.Columns.Add(name, name);
             }
             ipCommunication.ConnectEvent += ipCommunication_ConnectEvent;
+            uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelectUser;
+            FormClosing += MainFRM_FormClosingUser;
             uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelect;
             FormClosing += MainFRM_FormClosingZone;
             uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelectWorkflow;
@@ -119,8 +122,46 @@ namespace TPLSecureFormsApp
         {
             if (e.Node.Tag is JsonDevice device)
                 ShowRecords(device);
+            ShowUserPage(e.Node);
             ShowZonePage(e.Node);
             ShowWorkflowPage(e.Node);
+        }
+
+        /// <summary>
+        /// The users page for the instrument's Users node or one of its user nodes, with what the
+        /// signed-in account may do.
+        /// </summary>
+        private void ShowUserPage(TreeNode node)
+        {
+            if (!NodeType.Users.Equals(node.Tag) && !NodeType.User.Equals(node.Tag))
+                return;
+            if (userPage == null)
+                userPage = new InstrumentUserConfigurationPage(this, uxDeviceTree, uiManager, loginMgr) { Dock = DockStyle.Fill };
+            userPage.UserPermissions = loginMgr.GetPermissions(loginMgr.CurrentUser) ?? new TELDEVIA.Globals.UserPermissions();
+            uxPagePanel.Controls.Clear();
+            uxPagePanel.Controls.Add(userPage);
+            TreeNode deviceNode = node;
+            while (deviceNode.Parent != null)
+                deviceNode = deviceNode.Parent;
+            userPage.InitializePage(deviceNode, node);
+        }
+
+        /// <summary>
+        /// An unsaved edit on the users page is kept (the selection or the exit cancelled) unless
+        /// the user agrees to discard it.
+        /// </summary>
+        private void uxDeviceTree_BeforeSelectUser(object sender, TreeViewCancelEventArgs e)
+        {
+            if (userPage != null && uxPagePanel.Controls.Contains(userPage) && !userPage.CheckUserModified())
+                e.Cancel = true;
+        }
+
+        private void MainFRM_FormClosingUser(object sender, FormClosingEventArgs e)
+        {
+            if (userPage != null && uxPagePanel.Controls.Contains(userPage) && !userPage.CheckUserModified())
+                e.Cancel = true;
+            else if (userPage != null)
+                userPage.Closing = true;
         }
 
         /// <summary>
