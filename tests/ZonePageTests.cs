@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TELDEVIA;
+using TELDEVIA.CC.Core;
 using TELDEVIA.Communication;
 using TPLSecureFormsApp;
 using TrakProLiteClassLibrary;
@@ -172,6 +173,7 @@ namespace Tests
             Select("Corridor");
             C<RadioButton>("radioButtonClassificationType").Checked = true;
             Assert.Equal("ISO 14644-1:2015", C<ComboBox>("uxStandard").Text);
+            C<ComboBox>("uxAtRestClass").SelectedIndex = 3;
             C<Button>("uxLocationAuto").PerformClick();
             Assert.Empty(Answering(DialogResult.OK, () => C<Button>("buttonSave").PerformClick()));
 
@@ -179,6 +181,8 @@ namespace Tests
             IZone corridor = (IZone)Reconnect().Zones[1];
             Assert.Equal(TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Classify, corridor.Type);
             Assert.Equal(1, corridor.Standard);
+            var saved = DeviceConfigurationFile.Deserialize(Path.Combine(Application.StartupPath, device.SerialNumber + ".tsicfg")).NewConfiguration.Zones[1];
+            Assert.Equal(new int?[] { 0, 3, 0 }, new[] { saved.AsBuildClass, saved.AtRestClass, saved.OperationClass });
         }
 
         [Theory]
