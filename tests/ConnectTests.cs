@@ -108,6 +108,24 @@ namespace Tests
             ip.Disconnect(device);
         }
 
+        [Fact]
+        public void ClientsThatDropAtOnceLeaveTheInstrumentAnswering()
+        {
+            // Each connection is reset (as by a killed program) before the greeting is written.
+            for (int i = 0; i < 20; i++)
+            {
+                using (var dropped = new TcpClient { LingerState = new LingerOption(true, 0) })
+                {
+                    dropped.Connect(IPAddress.Loopback, port);
+                }
+            }
+            Thread.Sleep(500);
+
+            JsonDevice device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
+            Assert.Equal("Cleanroom Counter", device.Name);
+            ip.Disconnect(device);
+        }
+
         [Theory]
         [InlineData(6u)]
         [InlineData(8u)]

@@ -93,9 +93,9 @@ namespace TELDEVIA.Fusion.TcpServer.Core
             var totalBytesRead = 0;
             var bytes = new byte[32768];
             var blob = new byte[1];
-            using (var strm = _client.GetStream())
+            try
             {
-                try
+                using (var strm = _client.GetStream())
                 {
                     while (IsConnected(_client.Client))
                     {
@@ -148,10 +148,10 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                         }
                     }
                 }
-                catch
-                {
-                    Logger.LogMessage(MessageLevel.Info, "Lost connectivity with client", this);
-                }
+            }
+            catch
+            {
+                Logger.LogMessage(MessageLevel.Info, "Lost connectivity with client", this);
             }
 
             Terminate();
@@ -260,7 +260,7 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                     Logger.LogMessage(MessageLevel.Debug, $"Server sent {serverMessage}");
                 }
             }
-            catch (SocketException socketException)
+            catch (IOException socketException)
             {
                 Logger.LogMessage(MessageLevel.Warning, "Socket exception: " + socketException);
             }
