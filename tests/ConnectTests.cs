@@ -17,8 +17,10 @@ namespace Tests
 {
     /// <summary>
     /// Connecting to the instrument stand-in (stubs/Instrument), started as a process on a free
-    /// loopback port with a copy of its device file.
+    /// loopback port with a copy of its device file. The pages' tests write the same configuration
+    /// file, so these run in their collection.
     /// </summary>
+    [Collection("UserDatabase")]
     public class ConnectTests : IDisposable
     {
         private readonly string deviceFile = Path.GetTempFileName();
