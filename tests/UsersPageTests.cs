@@ -199,6 +199,7 @@ namespace Tests
             Assert.Equal(new[] { Res.userExists }, Click("buttonImportTPLSUsers_Click", "engineer", "disabled"));
 
             Assert.Equal("disabled", tree.SelectedNode.Text);
+            Assert.True(Logged("User Modify: User disabled account added."));
             UserAccount added = Reconnect().Users.Single(u => u.Name == "disabled");
             Assert.Equal(new object[] { 4, "pw", "Technician", true }, new object[] { device.Users.Count, added.Password, added.Roles[0].Name.TextKey, added.Hidden });
         }

@@ -648,6 +648,7 @@ namespace TPLSecureFormsApp
                         }
 
                         lastAdded = uiManager.GetUserNode(deviceNode, user.Name, true);
+                        AuditLogManager.Instance.LogAction(loginManager.CurrentUser, $"User Modify: User {user.Name} account added.");
                     }
                 }
                 if (lastAdded != null)
