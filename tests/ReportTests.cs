@@ -38,7 +38,7 @@ namespace Tests
             var header = new SampleDataHeader { SelectedRecipe = recipe, Status = RecipeStatus.AtRest, MeasurementType = RunType.Classify };
             var device = new JsonDevice { FlowRateLitresPerMinute = 28.3m };
             // China GMP class C at rest: 352000/m³ at 0.5 µm, 2900/m³ at 5 µm; 5 m² needs 3 locations.
-            var zone = new JsonZone(0) { Name = "Fill room", Standard = StandardType.ChinaGMP_2010, ZoneClass = 2, ZoneState = RecipeStatus.AtRest, Area = 5m, AreaUnits = AreaUnits.m2 };
+            var zone = new JsonZone(0) { Name = "Fill room", Standard = StandardType.ChinaGMP_2010, ZoneAtRestClass = 2, ZoneState = RecipeStatus.AtRest, Area = 5m, AreaUnits = AreaUnits.m2 };
             device.Zones.Add(zone);
             device.Locations.Add(new ModbusMap2Location(0, "L1", 0));
             device.Locations.Add(new ModbusMap2Location(1, "L2", 0));

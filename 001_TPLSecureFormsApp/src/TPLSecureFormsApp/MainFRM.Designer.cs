@@ -39,7 +39,7 @@ namespace TPLSecureFormsApp
             this.activityLogMenuItem});
             this.uxMenuStrip.Location = new System.Drawing.Point(0, 0);
             this.uxMenuStrip.Name = "uxMenuStrip";
-            this.uxMenuStrip.Size = new System.Drawing.Size(834, 24);
+            this.uxMenuStrip.Size = new System.Drawing.Size(1080, 24);
             this.uxMenuStrip.TabIndex = 0;
             // 
             // activityLogMenuItem
@@ -83,7 +83,7 @@ namespace TPLSecureFormsApp
             this.uxDeviceTree.HideSelection = false;
             this.uxDeviceTree.Location = new System.Drawing.Point(0, 24);
             this.uxDeviceTree.Name = "uxDeviceTree";
-            this.uxDeviceTree.Size = new System.Drawing.Size(220, 617);
+            this.uxDeviceTree.Size = new System.Drawing.Size(220, 676);
             this.uxDeviceTree.TabIndex = 2;
             this.uxDeviceTree.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.uxDeviceTree_AfterSelect);
             // 
@@ -100,18 +100,19 @@ namespace TPLSecureFormsApp
             // 
             // uxPagePanel
             // 
+            this.uxPagePanel.AutoScroll = true;
             this.uxPagePanel.Controls.Add(this.uxDataGrid);
             this.uxPagePanel.Dock = System.Windows.Forms.DockStyle.Fill;
             this.uxPagePanel.Location = new System.Drawing.Point(0, 24);
             this.uxPagePanel.Name = "uxPagePanel";
-            this.uxPagePanel.Size = new System.Drawing.Size(834, 617);
+            this.uxPagePanel.Size = new System.Drawing.Size(860, 676);
             this.uxPagePanel.TabIndex = 1;
             // 
             // MainFRM
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(834, 641);
+            this.ClientSize = new System.Drawing.Size(1080, 700);
             this.Controls.Add(this.uxPagePanel);
             this.Controls.Add(this.uxDeviceTree);
             this.Controls.Add(this.uxMenuStrip);

@@ -65,15 +65,25 @@ namespace TPLSecureFormsApp
         internal static ReportData StandardsReportData(JsonDevice device, JsonZone zone, out StandardsReportConfiguration standard)
         {
             standard = StandardsReportConfiguration.GetStandardInstance(zone.Standard) ?? ManualReportConfiguration.Instance;
+            if (standard is ISO146441_2015_ReportConfiguration)
+            {
+                // The zone's ISO class indexes the classes that the zone page offers: those left
+                // after trimming to the instrument's smallest size.
+                ISO146441_2015_ReportConfiguration iso = ISO146441_2015_ReportConfiguration.Copy;
+                iso.TrimInvalid((decimal)(device.ChannelSizes[0] / 1000.0));
+                standard = iso;
+            }
+            // The class of the zone's room state.
+            ushort zoneClass = zone.ZoneState == RecipeStatus.AtRest ? zone.ZoneAtRestClass : zone.ZoneState == RecipeStatus.InOperation ? zone.ZoneInOperationClass : zone.ZoneClass;
             standard.RoomStatusIndex = zone.ZoneState;
-            standard.ClassLevelIndex = zone.ZoneClass;
+            standard.ClassLevelIndex = zoneClass;
             standard.MetricMeasurements = zone.AreaUnits == AreaUnits.m2;
             standard.RoomArea = zone.Area;
             standard.FlowRateLPM = device.FlowRateLitresPerMinute;
             standard.ZoneName = zone.Name;
             List<string> locations = device.Locations.GetAllFromZone(zone.ZoneId).Select(loc => loc.Name).ToList();
             List<ISample> samples = device.Samples.Where(s => locations.Contains(s.SampleRecord.SelectedLocation)).Cast<ISample>().ToList();
-            return standard.GenerateDataForReportGenerationFromSamples(samples, new List<ISample>(), zone.ZoneClass);
+            return standard.GenerateDataForReportGenerationFromSamples(samples, new List<ISample>(), zoneClass);
         }
 
         /// <summary>
