@@ -1,17 +1,24 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
+using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+using ReportViewerToolbarExtension;
 using TELDEVIA;
 using TELDEVIA.CC.Core;
+using TELDEVIA.CC.Core.CleanRoomStandards;
+using TELDEVIA.CC.Core.CleanRoomStandards.Data;
 using TELDEVIA.CC.Core.DataModels;
 using TELDEVIA.CC.Core.DataModels.CCDisk;
 using TELDEVIA.CC.Core.DataModels.Modbus;
 using TELDEVIA.CC.Core.Interfaces;
 using TELDEVIA.CC.Core.Misc;
 using TELDEVIA.Communication;
+using TELDEVIA.Globals;
 using TrakProLiteClassLibrary;
 
 namespace TPLSecureFormsApp
@@ -229,5 +236,245 @@ namespace TPLSecureFormsApp
                 return null;
             }
         }
+
+        private InstrumentUserConfigurationPage userPage;
+
+        /// <summary>
+        /// The users page for the instrument's Users node or one of its user nodes, with what the
+        /// signed-in account may do.
+        /// </summary>
+        private void ShowUserPage(TreeNode node)
+        {
+            if (!NodeType.Users.Equals(node.Tag) && !NodeType.User.Equals(node.Tag))
+                return;
+            if (userPage == null)
+                userPage = new InstrumentUserConfigurationPage(this, uxDeviceTree, uiManager, loginMgr) { Dock = DockStyle.Fill };
+            userPage.UserPermissions = loginMgr.GetPermissions(loginMgr.CurrentUser) ?? new TELDEVIA.Globals.UserPermissions();
+            uxPagePanel.Controls.Clear();
+            uxPagePanel.Controls.Add(userPage);
+            TreeNode deviceNode = node;
+            while (deviceNode.Parent != null)
+                deviceNode = deviceNode.Parent;
+            userPage.InitializePage(deviceNode, node);
+        }
+
+        /// <summary>
+        /// An unsaved edit on the users page is kept (the selection or the exit cancelled) unless
+        /// the user agrees to discard it.
+        /// </summary>
+        private void uxDeviceTree_BeforeSelectUser(object sender, TreeViewCancelEventArgs e)
+        {
+            if (userPage != null && userPage.Parent != null && !userPage.CheckUserModified())
+                e.Cancel = true;
+        }
+
+        private void MainFRM_FormClosingUser(object sender, FormClosingEventArgs e)
+        {
+            if (userPage != null && userPage.Parent != null && !userPage.CheckUserModified())
+                e.Cancel = true;
+            else if (userPage != null)
+                userPage.Closing = true;
+        }
+    
+
+        private ZoneConfigurationPage zonePage;
+
+        /// <summary>
+        /// A zone node shows the zone page with that zone; the Zones, Monitor and Classify nodes show
+        /// it without a zone, where Add New makes one.
+        /// </summary>
+        private void ShowZonePage(TreeNode node)
+        {
+            if (!(node.Tag is NodeType type) || (type != NodeType.Zone && type != NodeType.Zones && type != NodeType.Monitor && type != NodeType.Classify))
+                return;
+            TreeNode deviceNode = node;
+            while (deviceNode.Parent != null)
+                deviceNode = deviceNode.Parent;
+            if (zonePage == null)
+            {
+                zonePage = new ZoneConfigurationPage(this, uxDeviceTree, uiManager, loginMgr);
+                zonePage.Dock = DockStyle.Fill;
+                zonePage.UserPermissions = loginMgr.GetPermissions(loginMgr.CurrentUser) ?? zonePage.UserPermissions;
+            }
+            uxPagePanel.Controls.Clear();
+            uxPagePanel.Controls.Add(zonePage);
+            zonePage.InitializePage(deviceNode, node, ipCommunication);
+        }
+
+        /// <summary>
+        /// Leaving the zone page (another node, or closing) with unsaved changes asks first; answering No
+        /// stays on the zone.
+        /// </summary>
+        private void uxDeviceTree_BeforeSelect(object sender, TreeViewCancelEventArgs e)
+        {
+            if (zonePage != null && zonePage.Parent != null && !zonePage.CheckZoneModified())
+                e.Cancel = true;
+        }
+
+        private void MainFRM_FormClosingZone(object sender, FormClosingEventArgs e)
+        {
+            if (zonePage != null && zonePage.Parent != null && !zonePage.CheckZoneModified())
+                e.Cancel = true;
+            else if (zonePage != null)
+                zonePage.Closing = true;
+        }
+    
+
+        private WorkflowConfigurationPage workflowPage;
+
+        /// <summary>
+        /// The instrument's Workflow node shows the workflow page with the instrument's workflow.
+        /// </summary>
+        private void ShowWorkflowPage(TreeNode node)
+        {
+            if (!NodeType.Workflow.Equals(node.Tag))
+                return;
+            TreeNode deviceNode = node;
+            while (deviceNode.Parent != null)
+                deviceNode = deviceNode.Parent;
+            if (workflowPage == null)
+                workflowPage = new WorkflowConfigurationPage(this, uxDeviceTree, uiManager, loginMgr) { Dock = DockStyle.Fill };
+            uxPagePanel.Controls.Clear();
+            uxPagePanel.Controls.Add(workflowPage);
+            workflowPage.InitializePage(deviceNode, node);
+        }
+
+        /// <summary>
+        /// Leaving the workflow page, or closing the program on it, with unsaved changes asks
+        /// first; answering No stays on the page.
+        /// </summary>
+        private void uxDeviceTree_BeforeSelectWorkflow(object sender, TreeViewCancelEventArgs e)
+        {
+            if (workflowPage != null && workflowPage.Parent != null && !workflowPage.CheckWorkflowModified())
+                e.Cancel = true;
+        }
+
+        private void MainFRM_FormClosingWorkflow(object sender, FormClosingEventArgs e)
+        {
+            if (workflowPage != null && workflowPage.Parent != null && !workflowPage.CheckWorkflowModified())
+                e.Cancel = true;
+            else if (workflowPage != null)
+                workflowPage.Closing = true;
+        }
+    
+
+        /// <summary>
+        /// The program's own items of the report viewer's toolbar, each placed next to a named item of it.
+        /// </summary>
+        public static List<ToolStripDefinition> ToolStripList = new List<ToolStripDefinition>();
+
+        /// <summary>
+        /// Shows the standards report of the selected zone's downloaded samples.
+        /// </summary>
+        private void standardsReportMenuItem_Click(object sender, EventArgs e)
+        {
+            TreeNode zoneNode = uxDeviceTree.SelectedNode;
+            if (zoneNode == null || !NodeType.Zone.Equals(zoneNode.Tag))
+            {
+                MessageBox.Show("Select a zone of a connected instrument.", standardsReportMenuItem.Text);
+                return;
+            }
+            JsonDevice device = (JsonDevice)zoneNode.Parent.Parent.Parent.Tag;
+            JsonZone zone = (JsonZone)device.Zones[device.Zones.Find(zoneNode.Text)];
+            StandardsReportConfiguration standard;
+            ReportData data = StandardsReportData(device, zone, out standard);
+
+            ToolStripButton closeButton = new ToolStripButton("Close");
+            closeButton.Click += (s, ev) => ShowRecords(device);
+            ToolStripList = new List<ToolStripDefinition>
+            {
+                new ToolStripDefinition(closeButton, "closeReport", ToolStripPosition.Before, "refresh"),
+                new ToolStripDefinition(new ToolStripLabel(standard.ToString() + " " + standard.ClassLevelText + " " + standard.RoomStatusText), "reportStandard", ToolStripPosition.After, "export")
+            };
+            ReportViewerExtended viewer = new ReportViewerExtended();
+            viewer.Dock = DockStyle.Fill;
+            viewer.RefreshExportOptions(ReportExportSetting());
+            viewer.LocalReport.DisplayName = Properties.Resources.T_Certification_Report + ": " + zone.Name;
+            foreach (KeyValuePair<string, DataTable> table in ReportTables(data))
+            {
+                viewer.LocalReport.DataSources.Add(new ReportDataSource(table.Key, table.Value));
+            }
+            viewer.RefreshReport();
+            uxPagePanel.Controls.Clear();
+            uxPagePanel.Controls.Add(viewer);
+        }
+
+        /// <summary>
+        /// The report data of the device's samples taken at the zone's locations, under the zone's
+        /// standard (Manual when it has none), class, room status and area.
+        /// </summary>
+        internal static ReportData StandardsReportData(JsonDevice device, JsonZone zone, out StandardsReportConfiguration standard)
+        {
+            standard = StandardsReportConfiguration.GetStandardInstance(zone.Standard) ?? ManualReportConfiguration.Instance;
+            if (standard is ISO146441_2015_ReportConfiguration)
+            {
+                // The zone's ISO class indexes the classes that the zone page offers: those left
+                // after trimming to the instrument's smallest size.
+                ISO146441_2015_ReportConfiguration iso = ISO146441_2015_ReportConfiguration.Copy;
+                iso.TrimInvalid((decimal)(device.ChannelSizes[0] / 1000.0));
+                standard = iso;
+            }
+            // The class of the zone's room state.
+            ushort zoneClass = zone.ZoneState == RecipeStatus.AtRest ? zone.ZoneAtRestClass : zone.ZoneState == RecipeStatus.InOperation ? zone.ZoneInOperationClass : zone.ZoneClass;
+            standard.RoomStatusIndex = zone.ZoneState;
+            standard.ClassLevelIndex = zoneClass;
+            standard.MetricMeasurements = zone.AreaUnits == AreaUnits.m2;
+            standard.RoomArea = zone.Area;
+            standard.FlowRateLPM = device.FlowRateLitresPerMinute;
+            standard.ZoneName = zone.Name;
+            List<string> locations = device.Locations.GetAllFromZone(zone.ZoneId).Select(loc => loc.Name).ToList();
+            List<ISample> samples = device.Samples.Where(s => locations.Contains(s.SampleRecord.SelectedLocation)).Cast<ISample>().ToList();
+            return standard.GenerateDataForReportGenerationFromSamples(samples, new List<ISample>(), zoneClass);
+        }
+
+        /// <summary>
+        /// The report's tables: the standard's sampling criteria against the samples, and each
+        /// channel's statistics with its standard limit and the locations at or over it.
+        /// </summary>
+        internal static Dictionary<string, DataTable> ReportTables(ReportData data)
+        {
+            DataTable criteria = new DataTable();
+            criteria.Columns.Add("Criterion");
+            criteria.Columns.Add("Required");
+            criteria.Columns.Add("Actual");
+            criteria.Columns.Add("Met");
+            criteria.Rows.Add("Locations", data.minLocations, data.actualLoactions, data.minLocationsMet);
+            criteria.Rows.Add("Samples per location", data.minSamplesPerLocation, data.actualSamplesPerLocation, data.minSamplesMet);
+            criteria.Rows.Add("Sample volume (L)", Math.Round(data.minSampleVolumeinL, 2), data.actualSampleVolumeinL, data.minSampleVolumeMet);
+            criteria.Rows.Add("Sample time", data.minSampleTime, data.actualSampleTime, data.minSampleTimeMet);
+            criteria.Rows.Add("Samples consistent", true, data.samplesConsistent, data.samplesConsistent);
+            criteria.Rows.Add("Instrument error", false, data.instrError, !data.instrError);
+
+            DataTable channels = new DataTable();
+            foreach (string column in new[] { "Size (um)", "Min", "Max", "Mean", "SD", "SE", "Limit (/m3)", "Exceeded", "Locations over limit" })
+            {
+                channels.Columns.Add(column);
+            }
+            foreach (SampleSummaryStats stats in data.summaryStats ?? new List<SampleSummaryStats>())
+            {
+                decimal limit = data.standardsLimits[stats.Channel];
+                channels.Rows.Add(stats.Size / 1000, stats.Min, stats.Max, Math.Round(stats.Mean, 1), Math.Round(stats.StandardDeviation, 1), Math.Round(stats.StandardError, 1),
+                    limit > 0 ? limit.ToString() : "", data.standardLimitsExceeded[stats.Channel], string.Join(", ", stats.StandardLocations));
+            }
+            return new Dictionary<string, DataTable> { { "Criteria", criteria }, { "Channels", channels } };
+        }
+
+        /// <summary>
+        /// The report exports and printing allowed by the settings ReportExports (a list of PDF,
+        /// Excel and Word) and ReportPrint.
+        /// </summary>
+        internal static ReportExportOptions ReportExportSetting()
+        {
+            string[] exports = (ConfigurationManager.AppSettings["ReportExports"] ?? "").Split(',').Select(s => s.Trim()).ToArray();
+            bool print;
+            return new ReportExportOptions
+            {
+                PDF = exports.Contains("PDF"),
+                Excel = exports.Contains("Excel"),
+                Word = exports.Contains("Word"),
+                Print = bool.TryParse(ConfigurationManager.AppSettings["ReportPrint"], out print) && print
+            };
+        }
+    
     }
 }
