@@ -42,9 +42,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs SQL on the file itself (SQLite, loaded by name: the program copies it beside the tests).
+        /// Runs SQL on the file itself, with the values as parameters @p0, @p1, ... (SQLite, loaded by name: the program copies it beside the tests).
         /// </summary>
-        public List<object[]> Sql(string sql)
+        public List<object[]> Sql(string sql, params object[] values)
         {
             List<object[]> rows = new List<object[]>();
             using (DbConnection connection = (DbConnection)Activator.CreateInstance(Type.GetType("Mono.Data.Sqlite.SqliteConnection, Mono.Data.Sqlite", true), "Data Source=" + Db))
@@ -52,6 +52,13 @@ namespace Tests
                 connection.Open();
                 DbCommand command = connection.CreateCommand();
                 command.CommandText = sql;
+                for (int i = 0; i < values.Length; i++)
+                {
+                    DbParameter parameter = command.CreateParameter();
+                    parameter.ParameterName = "@p" + i;
+                    parameter.Value = values[i];
+                    command.Parameters.Add(parameter);
+                }
                 using (DbDataReader reader = command.ExecuteReader())
                 {
                     while (reader.Read())

@@ -129,7 +129,7 @@ namespace Tests
             return device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
         }
 
-        private bool Logged(string action) => f.Sql($"SELECT 1 FROM Logs WHERE Action = '{action}'").Any();
+        private bool Logged(string action) => f.Sql("SELECT 1 FROM Logs WHERE Action = @p0", action).Any();
 
         [Fact]
         public void AddNamesTheNextFreeUserAndStopsAtTheMaximum()

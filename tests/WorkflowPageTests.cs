@@ -165,7 +165,7 @@ namespace Tests
 
             Assert.False(Get<Button>("buttonSave").Enabled);
             Assert.Equal(new object[] { "Workflow Modify: Workflow deleted.", "Workflow Modify: Workflow added.", "Workflow Modify: Workflow modified." },
-                f.Sql($"SELECT Action FROM Logs WHERE Username = '{loginMgr.CurrentUser}'").Select(r => r[0]));
+                f.Sql("SELECT Action FROM Logs WHERE Username = @p0", loginMgr.CurrentUser).Select(r => r[0]));
             // The freed first slot holds the added element.
             JsonDevice reread = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
             Assert.Equal(new[] { "Hatch:C-2", "Loc2:A-2", "Loc3:A-3", "Door:C-1" },

@@ -15,6 +15,5 @@ namespace ReportViewerToolbarExtension
     public static class PositionWithRespectTo
     {
         public const ToolStripPosition Before = ToolStripPosition.Before;
-        public const ToolStripPosition After = ToolStripPosition.After;
     }
 }

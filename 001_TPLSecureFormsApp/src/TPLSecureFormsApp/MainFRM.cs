@@ -48,12 +48,8 @@ namespace TPLSecureFormsApp
                 uxDataGrid.Columns.Add(name, name);
             }
             ipCommunication.ConnectEvent += ipCommunication_ConnectEvent;
-            uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelectUser;
-            FormClosing += MainFRM_FormClosingUser;
             uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelect;
-            FormClosing += MainFRM_FormClosingZone;
-            uxDeviceTree.BeforeSelect += uxDeviceTree_BeforeSelectWorkflow;
-            FormClosing += MainFRM_FormClosingWorkflow;
+            FormClosing += MainFRM_FormClosing;
         }
 
         /// <summary>
@@ -258,25 +254,6 @@ namespace TPLSecureFormsApp
             userPage.InitializePage(deviceNode, node);
         }
 
-        /// <summary>
-        /// An unsaved edit on the users page is kept (the selection or the exit cancelled) unless
-        /// the user agrees to discard it.
-        /// </summary>
-        private void uxDeviceTree_BeforeSelectUser(object sender, TreeViewCancelEventArgs e)
-        {
-            if (userPage != null && userPage.Parent != null && !userPage.CheckUserModified())
-                e.Cancel = true;
-        }
-
-        private void MainFRM_FormClosingUser(object sender, FormClosingEventArgs e)
-        {
-            if (userPage != null && userPage.Parent != null && !userPage.CheckUserModified())
-                e.Cancel = true;
-            else if (userPage != null)
-                userPage.Closing = true;
-        }
-    
-
         private ZoneConfigurationPage zonePage;
 
         /// <summary>
@@ -301,25 +278,6 @@ namespace TPLSecureFormsApp
             zonePage.InitializePage(deviceNode, node, ipCommunication);
         }
 
-        /// <summary>
-        /// Leaving the zone page (another node, or closing) with unsaved changes asks first; answering No
-        /// stays on the zone.
-        /// </summary>
-        private void uxDeviceTree_BeforeSelect(object sender, TreeViewCancelEventArgs e)
-        {
-            if (zonePage != null && zonePage.Parent != null && !zonePage.CheckZoneModified())
-                e.Cancel = true;
-        }
-
-        private void MainFRM_FormClosingZone(object sender, FormClosingEventArgs e)
-        {
-            if (zonePage != null && zonePage.Parent != null && !zonePage.CheckZoneModified())
-                e.Cancel = true;
-            else if (zonePage != null)
-                zonePage.Closing = true;
-        }
-    
-
         private WorkflowConfigurationPage workflowPage;
 
         /// <summary>
@@ -340,23 +298,37 @@ namespace TPLSecureFormsApp
         }
 
         /// <summary>
-        /// Leaving the workflow page, or closing the program on it, with unsaved changes asks
-        /// first; answering No stays on the page.
+        /// Leaving the page shown (another node, or closing) with unsaved changes asks first;
+        /// answering No stays on the page.
         /// </summary>
-        private void uxDeviceTree_BeforeSelectWorkflow(object sender, TreeViewCancelEventArgs e)
+        private bool ShownPageMayBeLeft()
         {
-            if (workflowPage != null && workflowPage.Parent != null && !workflowPage.CheckWorkflowModified())
-                e.Cancel = true;
+            if (userPage != null && userPage.Parent != null)
+                return userPage.CheckUserModified();
+            if (zonePage != null && zonePage.Parent != null)
+                return zonePage.CheckZoneModified();
+            if (workflowPage != null && workflowPage.Parent != null)
+                return workflowPage.CheckWorkflowModified();
+            return true;
         }
 
-        private void MainFRM_FormClosingWorkflow(object sender, FormClosingEventArgs e)
+        private void uxDeviceTree_BeforeSelect(object sender, TreeViewCancelEventArgs e)
         {
-            if (workflowPage != null && workflowPage.Parent != null && !workflowPage.CheckWorkflowModified())
-                e.Cancel = true;
-            else if (workflowPage != null)
+            e.Cancel = !ShownPageMayBeLeft();
+        }
+
+        private void MainFRM_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = !ShownPageMayBeLeft();
+            if (e.Cancel)
+                return;
+            if (userPage != null)
+                userPage.Closing = true;
+            if (zonePage != null)
+                zonePage.Closing = true;
+            if (workflowPage != null)
                 workflowPage.Closing = true;
         }
-    
 
         /// <summary>
         /// The program's own items of the report viewer's toolbar, each placed next to a named item of it.
@@ -375,7 +347,9 @@ namespace TPLSecureFormsApp
                 return;
             }
             JsonDevice device = (JsonDevice)zoneNode.Parent.Parent.Parent.Tag;
-            JsonZone zone = (JsonZone)device.Zones[device.Zones.Find(zoneNode.Text)];
+            // Matched by name and type, as the zone page does: a monitoring and a classification zone may share a name.
+            ZoneType zoneType = zoneNode.Parent.Text == TELDEVIAStrings.ClassifyNode ? ZoneType.ZoneType_Classify : ZoneType.ZoneType_Monitor;
+            JsonZone zone = (JsonZone)device.Zones.Find(z => z.Name.Equals(zoneNode.Text) && z.ZoneType.Equals(zoneType));
             StandardsReportConfiguration standard;
             ReportData data = StandardsReportData(device, zone, out standard);
 
@@ -475,6 +449,5 @@ namespace TPLSecureFormsApp
                 Print = bool.TryParse(ConfigurationManager.AppSettings["ReportPrint"], out print) && print
             };
         }
-    
     }
 }

@@ -10,7 +10,6 @@ namespace TrakProLiteClassLibrary
     {
         public LocationList() : base() { }
         public LocationList(int count) : base(count) { }
-        public LocationList(IEnumerable<ILocation> collection) : base(collection) { }
 
         public List<ILocation> GetValid()
         {
