@@ -23,58 +23,17 @@ namespace Tests
     [Collection("UserDatabase")]
     public class ConnectTests : IDisposable
     {
-        private readonly string deviceFile = Path.GetTempFileName();
-        private readonly int port = FreePort();
-        private readonly Process instrument;
+        private readonly InstrumentStandIn instrument = new InstrumentStandIn();
         private readonly TELDEVIA_JSON_IPCommunication ip;
 
         public ConnectTests()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "Device.json"), deviceFile, true);
-            instrument = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "Instrument.exe")}\" {port} \"{deviceFile}\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            });
-            // Ready once its TCP server accepts a connection (at most 10 s).
-            for (int i = 0; i < 100 && !Accepts(port); i++)
-            {
-                Thread.Sleep(100);
-            }
-            ip = new TELDEVIA_JSON_IPCommunication { Port = port };
+            ip = new TELDEVIA_JSON_IPCommunication { Port = instrument.Port };
         }
 
         public void Dispose()
         {
-            instrument.Kill();
-            instrument.WaitForExit(5000);
-            File.Delete(deviceFile);
-        }
-
-        private static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int free = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return free;
-        }
-
-        private static bool Accepts(int port)
-        {
-            try
-            {
-                using (var client = new TcpClient())
-                {
-                    client.Connect(IPAddress.Loopback, port);
-                    return true;
-                }
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
+            instrument.Dispose();
         }
 
         [Fact]
@@ -83,7 +42,7 @@ namespace Tests
             var found = ip.FindNewDevices("127.0.0");
             Assert.Equal(new[] { IPAddress.Loopback }, found.Select(c => c.IPAddress));
 
-            ip.Port = FreePort();
+            ip.Port = InstrumentStandIn.FreePort();
             Assert.Empty(ip.FindNewDevices("127.0.0.1"));
         }
 
@@ -118,7 +77,7 @@ namespace Tests
             {
                 using (var dropped = new TcpClient { LingerState = new LingerOption(true, 0) })
                 {
-                    dropped.Connect(IPAddress.Loopback, port);
+                    dropped.Connect(IPAddress.Loopback, instrument.Port);
                 }
             }
             Thread.Sleep(500);

@@ -30,8 +30,7 @@ namespace Tests
     public class UsersPageTests : IDisposable
     {
         private readonly UserDatabaseFixture f;
-        private readonly string deviceFile = Path.GetTempFileName();
-        private readonly Process instrument;
+        private readonly InstrumentStandIn instrument = new InstrumentStandIn();
         private readonly TELDEVIA_JSON_IPCommunication ip = new TELDEVIA_JSON_IPCommunication();
         private readonly MainFRM main;
         private readonly TreeView tree;
@@ -42,17 +41,7 @@ namespace Tests
         public UsersPageTests(UserDatabaseFixture fixture)
         {
             f = fixture;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "Device.json"), deviceFile, true);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            ip.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            instrument = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "Instrument.exe")}\" {ip.Port} \"{deviceFile}\"") { UseShellExecute = false });
-            for (int i = 0; i < 100 && !ip.FindNewDevices("127.0.0.1").Any(); i++)
-            {
-                Thread.Sleep(100);
-            }
+            ip.Port = instrument.Port;
             device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
             f.LoginMgr.LogIn(TELDEVIAStrings.TELDEVIAAdmin, "");
             main = new MainFRM(f.LoginMgr);
@@ -64,9 +53,7 @@ namespace Tests
         {
             Answer(main.Close);   // an unsaved edit is discarded
             ip.Disconnect(device);
-            instrument.Kill();
-            instrument.WaitForExit(5000);
-            File.Delete(deviceFile);
+            instrument.Dispose();
             File.Delete(Path.Combine(Application.StartupPath, device.SerialNumber + DeviceConfigurationFile.ConfigFileExtension));
         }
 

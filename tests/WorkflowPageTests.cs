@@ -25,8 +25,8 @@ namespace Tests
     public class WorkflowPageTests : IDisposable
     {
         private readonly UserDatabaseFixture f;
-        private readonly string deviceFile = Path.GetTempFileName();
-        private readonly Process instrument;
+        // Its own serial number, so its configuration file is not another test's.
+        private readonly InstrumentStandIn instrument = new InstrumentStandIn(json => json.Replace("CC-000123", "CC-WORKFLOW"));
         private readonly TELDEVIA_JSON_IPCommunication ip = new TELDEVIA_JSON_IPCommunication();
         private readonly JsonDevice device;
         private readonly MainFRM main;
@@ -37,19 +37,8 @@ namespace Tests
         public WorkflowPageTests(UserDatabaseFixture f)
         {
             this.f = f;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            // Its own serial number, so its configuration file is not another test's.
-            File.WriteAllText(deviceFile, File.ReadAllText(Path.Combine(dir, "Device.json")).Replace("CC-000123", "CC-WORKFLOW"));
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            ip.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            instrument = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "Instrument.exe")}\" {ip.Port} \"{deviceFile}\"") { UseShellExecute = false });
-            for (int i = 0; i < 100 && device == null; i++)
-            {
-                Thread.Sleep(100);
-                try { device = ip.Connect(IPAddress.Loopback, false, 0, true, 0); } catch (Exception) { }
-            }
+            ip.Port = instrument.Port;
+            device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
 
             main = new MainFRM(loginMgr);
             var tree = new TreeView();
@@ -66,9 +55,7 @@ namespace Tests
             host.Dispose();
             main.Dispose();
             ip.Disconnect(device);
-            instrument.Kill();
-            instrument.WaitForExit(5000);
-            File.Delete(deviceFile);
+            instrument.Dispose();
         }
 
         private T Get<T>(string name) where T : Control => (T)page.Controls.Find(name, true)[0];

@@ -25,8 +25,7 @@ namespace Tests
     public class ZonePageTests : IDisposable
     {
         private readonly UserDatabaseFixture db;
-        private readonly string deviceFile = Path.GetTempFileName();
-        private readonly Process instrument;
+        private readonly InstrumentStandIn instrument = new InstrumentStandIn();
         private readonly TELDEVIA_JSON_IPCommunication ip;
         private readonly JsonDevice device;
         private readonly MainFRM main;
@@ -36,25 +35,8 @@ namespace Tests
         public ZonePageTests(UserDatabaseFixture db)
         {
             this.db = db;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            File.Copy(Path.Combine(dir, "Device.json"), deviceFile, true);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            instrument = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(dir, "Instrument.exe")}\" {port} \"{deviceFile}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            ip = new TELDEVIA_JSON_IPCommunication { Port = port };
-            for (int i = 0; device == null; i++)
-            {
-                try
-                {
-                    device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
-                }
-                catch (Exception) when (i < 100)
-                {
-                    Thread.Sleep(100);
-                }
-            }
+            ip = new TELDEVIA_JSON_IPCommunication { Port = instrument.Port };
+            device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
             if (db.LoginMgr.GetPermissions("zones") == null)
             {
                 db.LoginMgr.GetUsersTable().Rows.Add("zones", db.LoginMgr.HashPassword("pw"), true, "FactoryOperator", DateTime.Now, 30, false);
@@ -71,9 +53,7 @@ namespace Tests
         {
             main.Dispose();
             ip.Disconnect(device);
-            instrument.Kill();
-            instrument.WaitForExit(5000);
-            File.Delete(deviceFile);
+            instrument.Dispose();
             File.Delete(Path.Combine(Application.StartupPath, device.SerialNumber + ".tsicfg"));
         }
 
