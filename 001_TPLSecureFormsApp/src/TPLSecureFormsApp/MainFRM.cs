@@ -269,8 +269,8 @@ namespace TPLSecureFormsApp
                 deviceNode = deviceNode.Parent;
             if (zonePage == null)
             {
+                // At its own size: the page panel scrolls to the parts that do not fit.
                 zonePage = new ZoneConfigurationPage(this, uxDeviceTree, uiManager, loginMgr);
-                zonePage.Dock = DockStyle.Fill;
                 zonePage.UserPermissions = loginMgr.GetPermissions(loginMgr.CurrentUser) ?? zonePage.UserPermissions;
             }
             uxPagePanel.Controls.Clear();
@@ -291,7 +291,7 @@ namespace TPLSecureFormsApp
             while (deviceNode.Parent != null)
                 deviceNode = deviceNode.Parent;
             if (workflowPage == null)
-                workflowPage = new WorkflowConfigurationPage(this, uxDeviceTree, uiManager, loginMgr) { Dock = DockStyle.Fill };
+                workflowPage = new WorkflowConfigurationPage(this, uxDeviceTree, uiManager, loginMgr);
             uxPagePanel.Controls.Clear();
             uxPagePanel.Controls.Add(workflowPage);
             workflowPage.InitializePage(deviceNode, node);
