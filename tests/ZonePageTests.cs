@@ -10,6 +10,8 @@ using System.Threading;
 using System.Windows.Forms;
 using TELDEVIA;
 using TELDEVIA.CC.Core;
+using TELDEVIA.CC.Core.DataModels;
+using TELDEVIA.CC.Core.Interfaces;
 using TELDEVIA.Communication;
 using TPLSecureFormsApp;
 using TrakProLiteClassLibrary;
@@ -36,7 +38,7 @@ namespace Tests
         {
             this.db = db;
             ip = new TELDEVIA_JSON_IPCommunication { Port = instrument.Port };
-            device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
+            device = ip.Connect(IPAddress.Loopback, true, 5, true, 0);
             if (db.LoginMgr.GetPermissions("zones") == null)
             {
                 db.LoginMgr.GetUsersTable().Rows.Add("zones", db.LoginMgr.HashPassword("pw"), true, "FactoryOperator", DateTime.Now, 30, false);
@@ -115,7 +117,11 @@ namespace Tests
             Assert.Equal("Zone03", tree.SelectedNode.Text);
             Assert.Equal(new[] { "Door", "Hatch" }, tree.SelectedNode.Nodes.Cast<TreeNode>().Select(n => n.Text));
             C<TextBox>("uxZone").Text = "Annex";
+            C<TextBox>("uxAtRestAlertThreshold2").Text = "100";
             Assert.Empty(Answering(DialogResult.OK, () => C<Button>("buttonSave").PerformClick()));
+            Alarm alert = DeviceConfigurationFile.Deserialize(Path.Combine(Application.StartupPath, device.SerialNumber + ".tsicfg"))
+                .NewConfiguration.Zones.Single(z => z.Name == "Annex").Recipe.Channels[1].LimitAtRestAlert;
+            Assert.Equal(new object[] { true, 100u }, new object[] { alert.Enabled, alert.Threshold });
 
             JsonDevice read = Reconnect();
             IZone annex = (IZone)read.Zones.Find(z => z.Name == "Annex");
@@ -144,6 +150,7 @@ namespace Tests
 
             IZone zone = (IZone)Reconnect().Zones.Find(z => z.Name == "Zone03");
             Assert.Equal(device.ChannelSizes, zone.Recipe.ChannelSizes.Take(8));
+            Assert.Equal(1u, zone.Recipe.Cycles);
             Assert.Equal("Entry", Reconnect().Locations.GetAllFromZone(zone.ZoneId).Single().Name);
         }
 
@@ -163,6 +170,14 @@ namespace Tests
             Assert.Equal(1, corridor.Standard);
             var saved = DeviceConfigurationFile.Deserialize(Path.Combine(Application.StartupPath, device.SerialNumber + ".tsicfg")).NewConfiguration.Zones[1];
             Assert.Equal(new int?[] { 0, 3, 0 }, new[] { saved.AsBuildClass, saved.AtRestClass, saved.OperationClass });
+            // The file's recipe holds the times, channels and limits that the page shows.
+            Assert.Equal(new[] { Time("AtRest"), Time("InOperation"), Time("AsBuilt") },
+                new[] { RecipeStatus.AtRest, RecipeStatus.InOperation, RecipeStatus.AsBuilt }.Select(s => saved.Recipe.GetSampleTime(s).ToString()));
+            Assert.Equal(Enumerable.Range(1, 8).Select(i => C<CheckBox>("uxChannelEnable" + i).Checked), saved.Recipe.Channels.Select(c => c.Enabled));
+            Assert.Equal(device.ChannelSizes, saved.Recipe.Channels.Select(c => c.ChannelSize));
+            Assert.Equal(new[] { Limits("AtRest"), Limits("InOperation"), Limits("AsBuilt") },
+                new Func<Channel, Alarm>[] { c => c.LimitAtRestAction, c => c.LimitInOperationAction, c => c.LimitAsBuiltAction }
+                    .Select(limit => limit(saved.Recipe.Channels[1]).Threshold + "/" + limit(saved.Recipe.Channels[6]).Threshold));
         }
 
         [Theory]
@@ -170,10 +185,20 @@ namespace Tests
         [InlineData(DialogResult.Yes, "Cleanroom A")]
         public void LeavingAChangedZoneAsksFirst(DialogResult answer, string shown)
         {
+            tree.SelectedNode = tree.Nodes[0];
+            var grid = (DataGridView)main.Controls.Find("uxDataGrid", true)[0];
             Select("Corridor");
             C<TextBox>("uxZone").Text = "Corridor 2";
             Assert.Equal(new[] { "Changes have been made. Do you want to discard them?" }, Answering(answer, () => Select("Cleanroom A")));
             Assert.Equal(shown, tree.SelectedNode.Text);
+
+            // Disconnect leaves the page the same way, to the data view without the instrument's records.
+            C<TextBox>("uxZone").Text = "Changed";
+            var menu = (MenuStrip)main.Controls.Find("uxMenuStrip", true)[0];
+            Assert.Single(Answering(answer, () => menu.Items["disconnectMenuItem"].PerformClick()));
+            Assert.Equal(answer == DialogResult.Yes ? 0 : 1, tree.Nodes.Count);
+            Assert.Equal(answer == DialogResult.Yes ? 0 : 5, grid.Rows.Count);
+            Assert.Equal(answer == DialogResult.Yes ? grid : page, main.Controls.Find("uxPagePanel", true)[0].Controls[0]);
         }
 
         [Fact]

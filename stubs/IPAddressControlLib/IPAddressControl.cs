@@ -15,6 +15,13 @@ namespace IPAddressControlLib
             set { AutoSize = value; }
         }
 
+        /// <summary>"...", the real control's text of an empty address, shows as an empty box.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { base.Text = value == "..." ? string.Empty : value; }
+        }
+
         /// <summary>The four fields as bytes; an empty or unreadable field gives 0.</summary>
         public byte[] GetAddressBytes()
         {

@@ -99,13 +99,13 @@ namespace TPLSecureFormsApp
             TreeNode node = uxDeviceTree.SelectedNode;
             while (node != null && node.Parent != null)
                 node = node.Parent;
-            if (node != null && node.Tag is JsonDevice device)
+            if (node != null && node.Tag is JsonDevice device && ShownPageMayBeLeft())
                 ipCommunication.Disconnect(device);
         }
 
         /// <summary>
         /// A connected instrument gets its node in the tree, and its records in the data view; a
-        /// disconnected one loses its node.
+        /// disconnected one loses its node, and the page panel shows the data view without its records.
         /// </summary>
         private void ipCommunication_ConnectEvent(object obj)
         {
@@ -117,6 +117,13 @@ namespace TPLSecureFormsApp
             else
             {
                 uxDeviceTree.Nodes.Cast<TreeNode>().Where(n => n.Tag == message.Device).ToList().ForEach(n => n.Remove());
+                if (shownDevice == message.Device)
+                {
+                    shownDevice = null;
+                    uxDataGrid.Rows.Clear();
+                }
+                uxPagePanel.Controls.Clear();
+                uxPagePanel.Controls.Add(uxDataGrid);
             }
         }
 
@@ -204,7 +211,7 @@ namespace TPLSecureFormsApp
                     OperationClass = zone.ZoneInOperationClass,
                     Area = (double)zone.Area,
                     AreaUnits = (ushort)zone.AreaUnits,
-                    Recipe = zone.Recipe == null ? null : new Recipe { SampleTime = zone.Recipe.SampleTime, HoldTime = zone.Recipe.HoldTime, SampleDelay = zone.Recipe.DelayTime, Cycles = zone.Recipe.Cycles },
+                    Recipe = zone.Recipe == null ? null : ConfigurationRecipe((JsonRecipe)zone.Recipe, device.NumberOfChannels),
                     Locations = device.Locations.GetAllFromZone(zone.ZoneId).Select(loc => new Location { Name = loc.Name }).ToList()
                 });
             }
@@ -231,6 +238,41 @@ namespace TPLSecureFormsApp
                 MessageBox.Show(ex.Message, "Instrument Configuration", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return null;
             }
+        }
+
+        /// <summary>
+        /// CC Core's recipe of a zone's recipe: SampleTime is CC Core's at-rest time and the JSON
+        /// recipe's As Built time; a limit of 0 is none.
+        /// </summary>
+        private static Recipe ConfigurationRecipe(JsonRecipe recipe, uint channels)
+        {
+            return new Recipe
+            {
+                SampleTime = recipe.AtRestSampleTime,
+                SampleTimeAsBuilt = recipe.SampleTime,
+                SampleTimeInOperation = recipe.InOperationSampleTime,
+                HoldTime = recipe.HoldTime,
+                SampleDelay = recipe.DelayTime,
+                Cycles = recipe.Cycles,
+                VolumeUnits = ((ModbusMap2Recipe)recipe).VolumeDisplayUnit,
+                LimitsCountUnits = recipe.LimitsCountUnits,
+                GasType = recipe.GasType,
+                Channels = Enumerable.Range(0, (int)channels).Select(i => new Channel
+                {
+                    Enabled = recipe.ChannelEnable[i],
+                    ChannelSize = recipe.ChannelSizes[i],
+                    LimitAtRestAlert = Limit(recipe.AtRestAlertThreshold[i]),
+                    LimitAtRestAction = Limit(recipe.AtRestActionThreshold[i]),
+                    LimitInOperationAlert = Limit(recipe.InOperationAlertThreshold[i]),
+                    LimitInOperationAction = Limit(recipe.InOperationActionThreshold[i]),
+                    LimitAsBuiltAction = Limit(recipe.AsBuiltActionThreshold[i])
+                }).ToList()
+            };
+        }
+
+        private static Alarm Limit(uint threshold)
+        {
+            return new Alarm(threshold) { Enabled = threshold > 0 };
         }
 
         private InstrumentUserConfigurationPage userPage;

@@ -47,6 +47,7 @@ namespace TPLSecureFormsApp
             editBox.Bounds = cell.Bounds;
             editBox.Text = cell.Text;
             editBox.Visible = true;
+            editBox.BringToFront();
             editBox.Focus();
             editBox.SelectAll();
         }

@@ -13,13 +13,14 @@ namespace TrakProLiteClassLibrary
     public class JsonRecipe : ModbusMap2Recipe
     {
         /// <summary>
-        /// A recipe with CC Core's default times.
+        /// A recipe with CC Core's default times and cycles.
         /// </summary>
         public JsonRecipe() : base(-1)
         {
             SampleTime = Recipe.DefaultSampleTime;
             HoldTime = Recipe.DefaultHoldTime;
             DelayTime = Recipe.DefaultDelayTime;
+            Cycles = 1;
         }
 
         /// <summary>SampleTime is the As Built sample time; these are the other two room states'.</summary>
