@@ -47,7 +47,9 @@ namespace TPLSecureFormsApp
             editBox.Bounds = cell.Bounds;
             editBox.Text = cell.Text;
             editBox.Visible = true;
-            editBox.BringToFront();
+            // Added again while shown, the box stacks in front of the list's own item area (Mono).
+            Controls.Remove(editBox);
+            Controls.Add(editBox);
             editBox.Focus();
             editBox.SelectAll();
         }
