@@ -236,6 +236,15 @@ namespace Tests
             Assert.Equal(string.Empty, workflows.GetNames());
         }
 
+        [Fact]
+        public void ModbusWorkflowCopyKeepsItsZonesWhenTheSourceIsFreed()
+        {
+            var workflows = new WorkflowList { new ModbusMap2Workflow(0) { Name = "W1", ZoneIds = { 4 } } };
+            var copy = new ModbusMap2Workflow((ModbusMap2Workflow)workflows[0]);
+            workflows.Remove("W1");
+            Assert.Equal(new[] { 4 }, copy.ZoneIds);
+        }
+
         [Theory]
         [InlineData(0u, "OK", false)]
         [InlineData(1u, "FLW", false)]

@@ -47,8 +47,8 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
         public ModbusMap2Workflow(ModbusMap2Workflow workflowCopy)
         {
             WorkflowId = workflowCopy.WorkflowId;
-            // The copy shares the ZoneIds list with the source. Clearing either one clears both.
-            ZoneIds = workflowCopy.ZoneIds;
+            // The copy keeps its own ZoneIds list, so freeing the source leaves the copy's zones.
+            ZoneIds = new List<int>(workflowCopy.ZoneIds);
             // The elements are copied one by one, so editing the copy leaves the source unchanged.
             WorkflowElements = new WorkflowElementList(workflowCopy.WorkflowElements.Select(ele => (IWorkflowElement)new ModbusMap2WorkflowElement((ModbusMap2WorkflowElement)ele)));
             Name = workflowCopy.Name;
