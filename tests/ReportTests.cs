@@ -61,6 +61,25 @@ namespace Tests
             Assert.Equal(new object[] { "0.5", "352000", "True", "L1" }, new[] { 0, 6, 7, 8 }.Select(c => channels.Rows[1][c]));
         }
 
+        [Fact]
+        public void ManualStandardWithoutActionLimitsPutsNoLocationOverIt()
+        {
+            var recipe = new Recipe { SampleTime = TimeSpan.FromSeconds(60) };
+            recipe.Channels.Add(new Channel { Enabled = true, ChannelSize = 500 });
+            var header = new SampleDataHeader { SelectedRecipe = recipe, Status = RecipeStatus.AtRest, MeasurementType = RunType.Classify };
+            var device = new JsonDevice { FlowRateLitresPerMinute = 28.3m };
+            var zone = new JsonZone(0) { Name = "Corridor", Standard = StandardType.MANUAL, ZoneState = RecipeStatus.AtRest, Area = 5m, AreaUnits = AreaUnits.m2 };
+            device.Zones.Add(zone);
+            device.Locations.Add(new ModbusMap2Location(0, "Door", 0));
+            device.Samples.Add(MakeSample(header, "Door", 2000));
+
+            StandardsReportConfiguration standard;
+            ReportData data = MainFRM.StandardsReportData(device, zone, out standard);
+
+            Assert.Equal(new[] { false }, data.standardLimitsExceeded);
+            Assert.Empty(data.summaryStats[0].StandardLocations);
+        }
+
         [Theory]
         [InlineData("print", ToolStripPosition.Before, false, "refresh,separator1,mine,print,export")]
         [InlineData("print", ToolStripPosition.After, true, "refresh,separator1,print,mine,export")]

@@ -783,7 +783,8 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
 
                     AddLocationSummary(reportData, channelIndex);
                 }
-                else if (concentrationLimitsNumberOfParticlesPerCubicMetreUserDefined == reportData.standardsLimits[channelIndex])
+                else if (concentrationLimitsNumberOfParticlesPerCubicMetreUserDefined == reportData.standardsLimits[channelIndex] &&
+                         channels[channelIndex].GetActionLimit(status, measurementType) > 0)
                 {
                     for (int k = 0; k < locationStatistics.Count; k++)
                     {
