@@ -303,6 +303,23 @@ namespace Tests
             Assert.Empty(tree.GetAllChildrenAtTraversal(new List<string> { "Dev", "Zone3" }));
         }
 
+        [Fact]
+        public void RecipePrintsAgainAfterItsPrintIsComplete()
+        {
+            var recipe = new Recipe();
+            for (int print = 0; print < 2; print++)
+            {
+                Assert.Equal("Recipe", recipe.GetNextLinePrint());
+                Assert.True(recipe.PrintComplete());
+            }
+        }
+
+        [Fact]
+        public void EqualRecipesWithTheirOwnChannelsHashAlike()
+        {
+            Assert.Single(new HashSet<Recipe> { MakeRecipe(), MakeRecipe() });
+        }
+
         [Theory]
         [InlineData("Location", "Location 4")]
         [InlineData("My Location", "My Location 3")]

@@ -659,9 +659,8 @@ namespace TELDEVIA.CC.Core.DataModels
         }
 
         /// <summary>
-        /// The hash is built from the Channels list reference, while Equals compares channel
-        /// contents. Two recipes that are equal but hold separate lists can therefore give
-        /// different hashes. Keep this in mind before using Recipe as a dictionary key.
+        /// The hash takes the channel count, not the Channels list reference, so recipes that
+        /// Equals finds equal give the same hash even when they hold separate lists.
         /// </summary>
         public override int GetHashCode()
         {
@@ -673,7 +672,7 @@ namespace TELDEVIA.CC.Core.DataModels
                 hashCode = (hashCode * 397) ^ HoldTime.GetHashCode();
                 hashCode = (hashCode * 397) ^ SampleDelay.GetHashCode();
                 hashCode = (hashCode * 397) ^ Cycles.GetHashCode();
-                hashCode = (hashCode * 397) ^ (Channels != null ? Channels.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Channels != null ? Channels.Count : 0);
                 hashCode = (hashCode * 397) ^ GasType.GetHashCode();
                 hashCode = (hashCode * 397) ^ VolumeUnits.GetHashCode();
                 hashCode = (hashCode * 397) ^ LimitsCountUnits.GetHashCode();
@@ -817,8 +816,8 @@ namespace TELDEVIA.CC.Core.DataModels
 
 
         /// <summary>
-        /// Each call advances the counter, and PrintComplete becomes true after exactly one call. A
-        /// second call without reuse makes PrintComplete stay false, because _cnt is never reset.
+        /// Each call advances the counter, and PrintComplete becomes true after exactly one call.
+        /// PrintComplete then resets the counter, so the same recipe can be printed again.
         /// </summary>
         public string GetNextLinePrint()
         {
@@ -828,7 +827,9 @@ namespace TELDEVIA.CC.Core.DataModels
         private int _cnt;
         public bool PrintComplete()
         {
-            return (_cnt == 1);
+            bool complete = (_cnt == 1);
+            if (complete) _cnt = 0;
+            return complete;
         }
 
         /// <summary>
