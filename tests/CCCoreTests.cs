@@ -304,6 +304,22 @@ namespace Tests
         }
 
         [Fact]
+        public void TreeFindsAPathStoredWithABlankLastEntry()
+        {
+            var tree = new Tree();
+            tree.AddNewItem(new List<string> { "Dev", "Zone2", "" });
+            Assert.True(tree.IsTraversalPresent(new List<string> { "Dev", "Zone2", "" }));
+        }
+
+        [Fact]
+        public void TreeGivesTheChildrenBeforeABlankLastEntry()
+        {
+            var tree = new Tree();
+            tree.AddNewItem(new List<string> { "Dev", "Zone1", "L1" });
+            Assert.Equal(new[] { Tuple.Create("L1", 0) }, tree.GetAllChildrenAtTraversal(new List<string> { "Dev", "Zone1", "" }));
+        }
+
+        [Fact]
         public void RecipePrintsAgainAfterItsPrintIsComplete()
         {
             var recipe = new Recipe();

@@ -54,7 +54,7 @@ namespace TELDEVIA.CC.Core.Misc
       {
         string layer = traversal.Dequeue();
         if (String.IsNullOrWhiteSpace(layer))
-          break;
+          return true;
         TreeNode newTreeNode = pointer.GetChild(layer);
         if (newTreeNode == null)
         {
@@ -95,7 +95,7 @@ namespace TELDEVIA.CC.Core.Misc
       {
         string layer = traversal.Dequeue();
         if (String.IsNullOrWhiteSpace(layer))
-          break;
+          return pointer.GetChildrenNames();
         TreeNode newTreeNode = pointer.GetChild(layer);
         if (newTreeNode == null)
         {
