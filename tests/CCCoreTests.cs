@@ -279,6 +279,12 @@ namespace Tests
         }
 
         [Fact]
+        public void CumulativeLimitStopsAtTheLargestValue()
+        {
+            Assert.Equal(uint.MaxValue, MeasurementUtility.GetCumulativeValue(new uint[] { 10, uint.MaxValue }, 0));
+        }
+
+        [Fact]
         public void DifferentialCountsAndSampleTimeForVolume()
         {
             Assert.Equal(new uint[] { 60, 30, 10 }, MeasurementUtility.GetDifferentialRawCounts(new List<uint> { 100, 40, 10 }));

@@ -149,7 +149,7 @@ namespace TELDEVIA.CC.Core.Misc
       {
         if (cumulativeValue == uint.MaxValue)
           break;
-        cumulativeValue += limits[index];
+        cumulativeValue += Math.Min(limits[index], uint.MaxValue - cumulativeValue);
       }
       return cumulativeValue;
     }
