@@ -88,12 +88,11 @@ namespace TELDEVIA.CC.Core.DataModels
         {
             // Bit order runs from the highest bit down: index 0 holds HeNeInstrument and index 15
             // holds HandHeld, so reversing or inserting an entry moves every flag after it. Index
-            // 1 reads ExternalRelaySupport from the second feature set, and indices 12 and 13 are
-            // always false.
+            // 1 holds ContactClosure, and indices 12 and 13 are always false.
             return new bool[]
             {
                  DeviceFeatureOne[DeviceFeature1.HeNeInstrument],
-                DeviceFeatureTwo[DeviceFeature2.ExternalRelaySupport],
+                DeviceFeatureOne[DeviceFeature1.ContactClosure],
                 DeviceFeatureOne[DeviceFeature1.UnicodeUTF16],
                 DeviceFeatureOne[DeviceFeature1.FactoryPassword],
                 DeviceFeatureOne[DeviceFeature1.TechPassword],

@@ -8,6 +8,7 @@ namespace TELDEVIA.CC.Core.Misc
     {
       if (bits.Length > 16)
         return 0;
+      bits = (bool[])bits.Clone();
       Array.Reverse(bits);
       ushort result = 0;
       foreach (bool bit in bits)
