@@ -125,6 +125,19 @@ namespace Tests
         }
 
         [Fact]
+        public void ReinitializeLoadsTheDevicesWorkflowAgain()
+        {
+            Elements.Items[1].Selected = true;
+            Get<Button>("uxWorkflowElementRemove").PerformClick();
+
+            page.Reinitialize();
+
+            Assert.Equal(new[] { "Loc1", "Loc2", "Loc3", "Door" }, Rows.Select(r => r[1]));
+            Assert.Equal(new[] { "Corridor" }, Get<ListBox>("uxZones").Items.Cast<IZone>().Select(z => z.Name));
+            Assert.True(Get<ListBox>("uxZones").Enabled);
+        }
+
+        [Fact]
         public void AnEditedSampleIdIsStoredInItsElement()
         {
             var list = (WorkflowElementListView)Elements;

@@ -22,6 +22,7 @@ namespace TPLSecureFormsApp
         public bool Closing;
         private IContainer components;
         private TreeNode deviceNode;
+        private TreeNode workflowNode;
 
         private bool initializing = true;
         private IWorkflow selectedWorkflow;
@@ -94,6 +95,7 @@ namespace TPLSecureFormsApp
                 return;
             instrument = (IInstrument) deviceNode.Tag;
             this.deviceNode = deviceNode;
+            workflowNode = selectedNode;
             // initializing stays true until the zone list is filled, so the selection handlers
             // ignore the events raised while the lists are cleared and refilled.
             initializing = true;
@@ -181,9 +183,9 @@ namespace TPLSecureFormsApp
 
         public void Reinitialize()
         {
-            // Passing a null selected node makes InitializePage clear and disable the page and
-            // return early.
-            InitializePage(deviceNode, null);
+            // Loads the device's workflow, zones and locations again, as the last InitializePage
+            // did.
+            InitializePage(deviceNode, workflowNode);
         }
 
         private void EnableControls(bool enabled)
