@@ -1456,6 +1456,8 @@ namespace TPLSecureFormsApp
                 var SavedClassLevelIndex = selectedStandard.ClassLevelIndex;
                 selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneAtRestClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AtRest;
+                if (selectedStandard.standardType == StandardType.UserDefined)
+                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneAtRestClass];
                 // The standard object is stateful: ClassLevelIndex and RoomStatusIndex select
                 // which limits the property returns, so each state's limits are cloned right after
                 // its indexes are set. A clone keeps sar unchanged when the indexes move on for
@@ -1463,6 +1465,8 @@ namespace TPLSecureFormsApp
                 var sar = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
                 selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneInOperationClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.InOperation;
+                if (selectedStandard.standardType == StandardType.UserDefined)
+                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneInOperationClass];
                 var sio = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
                 selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AsBuilt;
@@ -1611,6 +1615,7 @@ namespace TPLSecureFormsApp
                 }
                 atRestMinVolume = hasAtRestError ? 0 : selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
                 selectedStandard.RoomStatusIndex = RecipeStatus.InOperation;
+                selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneInOperationClass];
                 selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneInOperationClass;
                 recipeChannels = calculateChannelCutPoints().ToList();
                 var limit2 = this.selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.ToList();
