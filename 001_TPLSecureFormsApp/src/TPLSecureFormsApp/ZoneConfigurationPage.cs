@@ -1281,9 +1281,9 @@ namespace TPLSecureFormsApp
                 newZone.AreaUnits = selectedZone.AreaUnits;
                 newZone.Area = selectedZone.Area;
                 newZone.LargestParticle = selectedZone.LargestParticle;
-                // A new zone starts as a copy of the selected zone's settings. The Recipe
-                // reference is assigned, not copied, so both zones share one recipe object.
-                newZone.Recipe = selectedZone.Recipe;
+                // A new zone starts as a copy of the selected zone's settings, with its own copy
+                // of the recipe.
+                newZone.Recipe = new JsonZone((JsonZone)selectedZone).Recipe;
             }
             else
             {
