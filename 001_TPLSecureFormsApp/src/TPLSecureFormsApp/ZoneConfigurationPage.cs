@@ -424,10 +424,11 @@ namespace TPLSecureFormsApp
                 {
                     // Standards 1 to 4 are the four in standardsReports; m3 is switched to cubic
                     // feet for any of them. This runs after the recipe controls are filled, so
-                    // those controls show the value from before the switch.
+                    // they are filled again in the new unit.
                     if ((selectedZone.Standard == 1) || (selectedZone.Standard == 2) || (selectedZone.Standard == 3) || (selectedZone.Standard == 4))
                     {
                         selectedZone.Recipe.VolumeDisplayUnit = VolumeType.cf;
+                        UpdateRecipeControls();
                     }
                 }
                 ResumeLayout();
