@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TELDEVIA.Fusion.ScientificNumbers;
 using Xunit;
 
@@ -29,9 +30,18 @@ namespace Tests
         [InlineData(1, "L/s", "mL/min", 60000)]
         [InlineData(1, "ppm", "ppb", 1000)]
         [InlineData(500, "mL", "L", 0.5)]
+        [InlineData(1, "KHz", "Hz", 1000)]
+        [InlineData(60, "1/min", "Hz", 1)]
+        [InlineData(1, "#/cm³", "#/dL", 100)]
         public void UnitConversionTableConvertsValues(double value, string from, string to, double expected)
         {
             Assert.Equal(expected, new UDouble(value, 0, from).ConvertTo(to).ValueRaw, 6);
+        }
+
+        [Fact]
+        public void EqualUnitContainersFindEachOtherInAHashSet()
+        {
+            Assert.Contains(new UnitContainer("s"), new HashSet<UnitContainer> { new UnitContainer("s") });
         }
 
         [Fact]

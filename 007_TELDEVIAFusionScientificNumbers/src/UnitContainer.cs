@@ -42,7 +42,7 @@ namespace TELDEVIA.Fusion.ScientificNumbers
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Unit == null ? 0 : Unit.GetHashCode();
         }
 
         /// <summary>

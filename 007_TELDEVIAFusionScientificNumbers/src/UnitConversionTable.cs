@@ -207,7 +207,7 @@ namespace TELDEVIA.Fusion.ScientificNumbers
         public static List<ConversionDefinition> ParticleConcentrationConversions = new List<ConversionDefinition>()
         {
             new ConversionDefinition ("#/dL", value => value),
-            new ConversionDefinition ("#/cm³", value => value * .01),
+            new ConversionDefinition ("#/cm³", value => value * 100),
         };
 
         public static List<ConversionDefinition> ConcentrationConversions = new List<ConversionDefinition>()
@@ -248,19 +248,19 @@ namespace TELDEVIA.Fusion.ScientificNumbers
         };
 
         /// <summary>
-        /// Factors give Hz per one source unit. The nHz, µHz and mHz entries scale up, while KHz,
-        /// MHz and GHz scale down.
+        /// Factors give Hz per one source unit. The nHz, µHz and mHz entries scale down, while KHz,
+        /// MHz and GHz scale up.
         /// </summary>
         private static readonly List<ConversionDefinition> FrequencyConversions = new List<ConversionDefinition>()
         {
             new ConversionDefinition ("Hz", value => value),
-            new ConversionDefinition (Unit_nHz, value => value * 1e9),
-            new ConversionDefinition (Unit_uHz, value => value * 1e6),
-            new ConversionDefinition (Unit_mHz, value => value * 1e3),
-            new ConversionDefinition (Unit_KHz,value => value * 1e-3),
-            new ConversionDefinition (Unit_MHz,value => value * 1e-6),
-            new ConversionDefinition (Unit_GHz, value => value * 1e-9),
-            new ConversionDefinition (Unit_cycles_per_min, value => value * 60),
+            new ConversionDefinition (Unit_nHz, value => value * 1e-9),
+            new ConversionDefinition (Unit_uHz, value => value * 1e-6),
+            new ConversionDefinition (Unit_mHz, value => value * 1e-3),
+            new ConversionDefinition (Unit_KHz,value => value * 1e3),
+            new ConversionDefinition (Unit_MHz,value => value * 1e6),
+            new ConversionDefinition (Unit_GHz, value => value * 1e9),
+            new ConversionDefinition (Unit_cycles_per_min, value => value / 60),
         };
 
         private static readonly Dictionary<string, IUnitConverter> _activeConverters = new Dictionary<string, IUnitConverter>();
