@@ -98,7 +98,8 @@ namespace TELDEVIA.Fusion.ScientificNumbers
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Only the units, since Equals matches values within a tolerance.
+            return Units == null ? 0 : Units.GetHashCode();
         }
 
         /// <summary>
@@ -327,12 +328,12 @@ namespace TELDEVIA.Fusion.ScientificNumbers
             {
                 if (v > 1.0)
                 {
-                    int numBeforeDec = _digitBeforeDecimalPlace;
+                    int numBeforeDec = _standardDeviation > 1 ? _digitBeforeDecimalPlace : 0;
 
                     int digits = 0;
                     // Counts the decimal exponent. For example, 1.23e10 gives digits 10 and v =
                     // 1.23.
-                    while (v > 10.0)
+                    while (v >= 10.0)
                     {
                         v /= 10.0;
                         digits++;
