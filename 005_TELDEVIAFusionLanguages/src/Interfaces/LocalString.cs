@@ -71,16 +71,16 @@ namespace TELDEVIA.Fusion.Languages.Interfaces
                 if (other.DisplayKeyInsteadOfText != DisplayKeyInsteadOfText) return false;
                 if (other.FinalString != FinalString) return false;
 
-                // When only one side has args, the args are not compared, so such objects can
-                // still be equal.
+                // When only one side has args, the objects are not equal.
+                if ((null == other._args) != (null == _args)) return false;
                 if (null != other._args && null != _args)
                 {
                     if (other._args.Length != _args.Length) return false;
                     for (var i = 0; i < other._args.Length; ++i)
                     {
-                        // Elements are compared by reference, so boxed values with equal content
-                        // are not equal.
-                        if (other._args[i] != _args[i]) return false;
+                        // Elements are compared by value, so boxed values with equal content are
+                        // equal.
+                        if (!Equals(other._args[i], _args[i])) return false;
                     }
                 }
 

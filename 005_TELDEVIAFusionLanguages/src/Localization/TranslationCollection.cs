@@ -40,7 +40,12 @@ namespace TELDEVIA.Fusion.Languages.Localization
                 match.UpdateValues(itemToAdd);
             }
             else
+            {
+                // As in UpdateValues, options with a null language key are dropped, which keeps
+                // LanguageKey non-null for the lookups that call LanguageKey.Equals.
+                itemToAdd.Translations.RemoveAll(x => x.LanguageKey == null);
                 Add(itemToAdd);
+            }
         }
 
         #endregion
