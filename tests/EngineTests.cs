@@ -28,15 +28,22 @@ namespace Tests
         private class CountingModule : IApplicationModule
         {
             private readonly List<string> _deps;
-            public int Initialized, Started, Fast, Slow, Terminated;
+            public int Initialized, Started, Fast, Slow, Terminated, SlowWorkMs;
+            public volatile bool InSlowWork;
+            public bool TerminatedInSlowWork, ThrowOnTerminate;
             public CountingModule(string name, params string[] deps) { ModuleName = name; _deps = new List<string>(deps); }
             public string ModuleName { get; }
             public List<string> GetDependencies() => _deps;
             public void InitializeModule() => Initialized++;
             public void SystemStartup() => Started++;
-            public void Terminate() => Terminated++;
+            public void Terminate()
+            {
+                Terminated++;
+                TerminatedInSlowWork |= InSlowWork;
+                if (ThrowOnTerminate) throw new System.InvalidOperationException("terminate failed");
+            }
             public void DoFastWork() => Interlocked.Increment(ref Fast);
-            public void DoSlowWork() => Interlocked.Increment(ref Slow);
+            public void DoSlowWork() { InSlowWork = true; Interlocked.Increment(ref Slow); Thread.Sleep(SlowWorkMs); InSlowWork = false; }
         }
 
         public EngineTests() => FusionEngineReset.Clear();
@@ -70,6 +77,63 @@ namespace Tests
                 DualThreadEngine.EngineShutDownEvent -= onShutDown;
             }
             Assert.Equal(1, core.Terminated);
+            Assert.Equal(1, user.Terminated);
+            Assert.False(DualThreadEngine.Running);
+        }
+
+        /// <summary>Starts the engine, calls Terminate once startedWhen holds; true when EngineShutDownEvent came.</summary>
+        private static bool StartThenTerminate(System.Func<bool> startedWhen)
+        {
+            var shutDown = new ManualResetEvent(false);
+            VoidHandler onShutDown = () => shutDown.Set();
+            DualThreadEngine.EngineShutDownEvent += onShutDown;
+            try
+            {
+                DualThreadEngine.StartEngine();
+                Assert.True(SpinWait.SpinUntil(startedWhen, 5000));
+                DualThreadEngine.Terminate();
+                return shutDown.WaitOne(5000);
+            }
+            finally
+            {
+                DualThreadEngine.EngineShutDownEvent -= onShutDown;
+            }
+        }
+
+        [Fact]
+        public void TerminateRightAfterStartShutsDown()
+        {
+            var core = new CountingModule("Core");
+            DualThreadEngine.AddModule(core);
+            Assert.True(DualThreadEngine.InitializeEngine());
+
+            Assert.True(StartThenTerminate(() => true));
+            Assert.Equal(1, core.Terminated);
+            Assert.False(DualThreadEngine.Running);
+        }
+
+        [Fact]
+        public void ModulesAreTerminatedAfterTheSlowLoopEnds()
+        {
+            var core = new CountingModule("Core") { SlowWorkMs = 500 };
+            DualThreadEngine.AddModule(core);
+            Assert.True(DualThreadEngine.InitializeEngine());
+
+            Assert.True(StartThenTerminate(() => core.InSlowWork));
+            Assert.Equal(1, core.Terminated);
+            Assert.False(core.TerminatedInSlowWork);
+        }
+
+        [Fact]
+        public void ModuleThatThrowsOnTerminateLetsShutdownComplete()
+        {
+            var core = new CountingModule("Core") { ThrowOnTerminate = true };
+            var user = new CountingModule("User", "Core");
+            DualThreadEngine.AddModule(core);
+            DualThreadEngine.AddModule(user);
+            Assert.True(DualThreadEngine.InitializeEngine());
+
+            Assert.True(StartThenTerminate(() => true));
             Assert.Equal(1, user.Terminated);
             Assert.False(DualThreadEngine.Running);
         }

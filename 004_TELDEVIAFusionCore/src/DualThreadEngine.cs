@@ -209,6 +209,9 @@ namespace TELDEVIA.Fusion.Core
         {
             if (IsSystemReady)
             {
+                // Set here, before the loops start, so a Terminate that comes first is not undone.
+                _fastWorkThreadRunning = ThreadState.Running;
+                _slowWorkThreadRunning = ThreadState.Running;
                 FastWorkThread.Start(FastWorkThreadMethod, FastWorkPriority);
                 SlowWorkThread.Start(SlowWorkThreadMethod, SlowWorkPriority);
             }
@@ -246,7 +249,6 @@ namespace TELDEVIA.Fusion.Core
         /// </summary>
         private static void SlowWorkThreadMethod()
         {
-            _slowWorkThreadRunning = ThreadState.Running;
             var moduleList = new List<IApplicationModule>();
             foreach (var module in ApplicationModels)
             {
@@ -280,13 +282,11 @@ namespace TELDEVIA.Fusion.Core
         }
 
         /// <summary>
-        /// Besides its own work, this loop owns shutdown: it terminates every module, waits for the
-        /// slow loop, then raises EngineShutDownEvent.
+        /// Besides its own work, this loop owns shutdown: it waits for the slow loop, terminates every
+        /// module, then raises EngineShutDownEvent.
         /// </summary>
         private static void FastWorkThreadMethod()
         {
-            _fastWorkThreadRunning = ThreadState.Running;
-
             var moduleList = new List<IApplicationModule>();
             foreach (var module in ApplicationModels)
             {
@@ -330,15 +330,6 @@ namespace TELDEVIA.Fusion.Core
                 }
             }
 
-            // Every registered model is terminated, not only the work modules. An exception here
-            // ends this thread before EngineShutDownEvent is raised.
-            foreach (var module in ApplicationModels)
-            {
-                module.Terminate();
-            }
-
-            _fastWorkThreadRunning = ThreadState.Terminated;
-
             _timeoutStartTime = DateTime.Now;
             // Waits until the slow loop finishes or the timeout passes, whichever comes first;
             // with the defaults that is at most ten seconds, polled every 10 ms.
@@ -346,6 +337,22 @@ namespace TELDEVIA.Fusion.Core
             {
                 Thread.Sleep(FastWorkTimeBetweenLoops);
             }
+
+            // Every registered model is terminated, not only the work modules. A module that
+            // throws is logged, and the rest are still terminated.
+            foreach (var module in ApplicationModels)
+            {
+                try
+                {
+                    module.Terminate();
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogMessage(MessageLevel.Error,ex.ToString());
+                }
+            }
+
+            _fastWorkThreadRunning = ThreadState.Terminated;
             EngineShutDownEvent?.Invoke();
         }
     }
