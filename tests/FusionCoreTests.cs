@@ -45,6 +45,21 @@ namespace Tests
         }
 
         [Fact]
+        public void FusionListEnumeratorMovesOnlyOnMoveNext()
+        {
+            var list = new FusionList<string> { "a", "b" };
+            using (var items = list.GetEnumerator())
+            {
+                Assert.True(items.MoveNext());
+                Assert.Equal("a", items.Current);
+                Assert.Equal("a", items.Current);
+                Assert.True(items.MoveNext());
+                Assert.Equal("b", items.Current);
+                Assert.False(items.MoveNext());
+            }
+        }
+
+        [Fact]
         public void DataSetFindsMinAndMax()
         {
             var set = new DataSet();

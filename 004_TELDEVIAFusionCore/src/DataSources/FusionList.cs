@@ -6,8 +6,7 @@ using TELDEVIA.Fusion.Core.Interfaces;
 namespace TELDEVIA.Fusion.Core.DataSources
 {
     /// <summary>
-    /// Current advances the position itself, so reading Current twice skips an item. MoveNext only
-    /// checks whether any items remain.
+    /// MoveNext advances the position and checks whether an item is there; Current reads that item.
     /// </summary>
     class FusionEnumerator<T> : IEnumerator<T>
     {
@@ -27,7 +26,8 @@ namespace TELDEVIA.Fusion.Core.DataSources
         {
             // Compares against the live count, so enumerating the list while it is changed behaves
             // differently from List<T>.
-            return _currentIndex < _data.Count;
+            _currentIndex++;
+            return _currentIndex <= _data.Count;
         }
 
         public void Reset()
@@ -38,7 +38,6 @@ namespace TELDEVIA.Fusion.Core.DataSources
         public T Current
         {
             get {
-                _currentIndex++;
                 return _data[_currentIndex-1];
             }
         }
