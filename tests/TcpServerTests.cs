@@ -92,6 +92,13 @@ namespace Tests
         }
 
         [Fact]
+        public void TerminateStopsListening()
+        {
+            _server.Terminate();
+            Assert.Throws<SocketException>(() => new TcpClient().Connect(IPAddress.Loopback, _server.Port));
+        }
+
+        [Fact]
         public void RegisteredProtocolAnswersCommandLine()
         {
             var protocol = new Protocol("set", new IntTcpArgument(0, 10), new StringTcpArgument());

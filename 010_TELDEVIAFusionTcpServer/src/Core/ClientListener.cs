@@ -159,6 +159,9 @@ namespace TELDEVIA.Fusion.TcpServer.Core
 
         public void Terminate()
         {
+            // A transfer cut off by the disconnect ends here, so its file is released.
+            _fileStream?.Dispose();
+            _fileStream = null;
             if (_client != null)
             {
                 if (_client.Connected)

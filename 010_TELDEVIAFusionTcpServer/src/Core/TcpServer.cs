@@ -30,7 +30,12 @@ namespace TELDEVIA.Fusion.TcpServer.Core
 
         public void SendCommandToAllClients(string payload)
         {
-            foreach (var client in Clients)
+            ClientListener[] clients;
+            lock (Clients)
+            {
+                clients = Clients.ToArray();
+            }
+            foreach (var client in clients)
             {
                 client.SendMessage(payload);
             }
@@ -72,7 +77,10 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                     var newClient = new ClientListener(connectionSocket, "name", Port, WelcomeMessage);
                     newClient.MessageReceivedEvent += ListenerOnMessageReceivedEvent;
                     newClient.ClosedEvent += ListenerClosedEvent;
-                    Clients.Add(newClient);
+                    lock (Clients)
+                    {
+                        Clients.Add(newClient);
+                    }
                     newClient.Start();
                 }
             }
