@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using TELDEVIA;
@@ -85,6 +86,22 @@ namespace Tests
             JsonDevice device = ip.Connect(IPAddress.Loopback, false, 0, true, 0);
             Assert.Equal("Cleanroom Counter", device.Name);
             ip.Disconnect(device);
+        }
+
+        [Fact]
+        public void ConnectOverUsbWithNoAddressKeepsTheDialogOpen()
+        {
+            using (var dialog = new ConnectDialog(ip, ConnectionType.CONNECTION_TYPE_USB))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                // The message that no device was found is answered with OK.
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => f.DialogResult = DialogResult.OK);
+                timer.Start();
+                Button connect = (Button)dialog.Controls.Find("uxConnect", false)[0];
+                typeof(Button).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(connect, new object[] { EventArgs.Empty });
+                Assert.Equal(DialogResult.None, dialog.DialogResult);
+                Assert.Null(dialog.ConnectAddress);
+            }
         }
 
         [Theory]

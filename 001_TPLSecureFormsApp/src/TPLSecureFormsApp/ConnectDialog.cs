@@ -154,8 +154,9 @@ namespace TPLSecureFormsApp
             if (connectUsing == ConnectionType.CONNECTION_TYPE_ETHERNET)
             {
                 // Ethernet never checks the address, so an empty control still gives an address
-                // and closes with OK through the button's DialogResult.
+                // and closes with OK.
                 connectAddress = new System.Net.IPAddress(IpAddressControl.GetAddressBytes());
+                DialogResult = DialogResult.OK;
             }
             else
             {
@@ -163,16 +164,15 @@ namespace TPLSecureFormsApp
                 {
                     // Items are added as IPAddress values, so the cast holds.
                     connectAddress = (System.Net.IPAddress)uxUSBAddress.SelectedItem;
-                    // Set explicitly because a double-click reaches this handler without going
-                    // through the button.
+                    // Set here, for the button and a double-click alike: the dialog closes only
+                    // with an address.
                     DialogResult = DialogResult.OK;
                 }
                 else
                 {
                     if (uxUSBAddress.Items.Count > 0)
                     {
-                        // DialogResult is not set here, but a click on the Connect button still
-                        // closes with OK through the button's DialogResult.
+                        // DialogResult is not set here, so the dialog stays open.
                         MessageBox.Show(String.Format("Please select a USB address to open a connection to the device."), "Device Connect", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                     else
@@ -259,7 +259,6 @@ namespace TPLSecureFormsApp
             // 
             // uxConnect
             // 
-            this.uxConnect.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.uxConnect.Location = new System.Drawing.Point(143, 353);
             this.uxConnect.Name = "uxConnect";
             this.uxConnect.Size = new System.Drawing.Size(75, 23);
