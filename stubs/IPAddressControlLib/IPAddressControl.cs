@@ -22,6 +22,16 @@ namespace IPAddressControlLib
             set { base.Text = value == "..." ? string.Empty : value; }
         }
 
+        /// <summary>True when any of the four fields is empty.</summary>
+        public bool AnyBlank
+        {
+            get
+            {
+                string[] fields = Text.Split('.');
+                return fields.Length < 4 || System.Array.Exists(fields, f => f.Trim().Length == 0);
+            }
+        }
+
         /// <summary>The four fields as bytes; an empty or unreadable field gives 0.</summary>
         public byte[] GetAddressBytes()
         {

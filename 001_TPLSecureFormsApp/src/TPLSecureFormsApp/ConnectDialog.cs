@@ -153,8 +153,12 @@ namespace TPLSecureFormsApp
 
             if (connectUsing == ConnectionType.CONNECTION_TYPE_ETHERNET)
             {
-                // Ethernet never checks the address, so an empty control still gives an address
-                // and closes with OK.
+                if (IpAddressControl.AnyBlank)
+                {
+                    // An address with an empty field keeps the dialog open.
+                    MessageBox.Show(String.Format("Please enter the IP address of the device."), "Device Connect", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
                 connectAddress = new System.Net.IPAddress(IpAddressControl.GetAddressBytes());
                 DialogResult = DialogResult.OK;
             }
