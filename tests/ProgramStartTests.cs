@@ -184,11 +184,13 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("history", "*", 0, new[] { "Recent entry" })]
-        [InlineData("hist*", "*entry", 60, new[] { "Recent entry", "Old entry" })]
-        [InlineData("*story", "Old*", 60, new[] { "Old entry" })]
-        [InlineData("*", "*", -5, new string[0])]
-        public void ActivityLogFiltersByDatesUserAndActionNewestFirst(string user, string action, int startDaysAgo, string[] expected)
+        [InlineData("history", "*", 0, 0, new[] { "Recent entry" })]
+        [InlineData("hist*", "*entry", 60, 0, new[] { "Recent entry", "Old entry" })]
+        [InlineData("*story", "Old*", 60, 0, new[] { "Old entry" })]
+        [InlineData("*", "*", -5, 0, new string[0])]
+        [InlineData("*", "*entry", 60, 10, new[] { "Recent entry", "Old entry" })]
+        [InlineData("[history", "Old*entry", 60, 0, new string[0])]
+        public void ActivityLogFiltersByDatesUserAndActionNewestFirst(string user, string action, int startDaysAgo, int endDaysAgo, string[] expected)
         {
             using (Form form = new Form())
             {
@@ -198,6 +200,10 @@ namespace Tests
                 if (startDaysAgo != 0)
                 {
                     Field<DateTimePicker>(page, "uxStartDate").Value = DateTime.Now.AddDays(-startDaysAgo);
+                }
+                if (endDaysAgo != 0)
+                {
+                    Field<DateTimePicker>(page, "uxEndDate").Value = DateTime.Now.AddDays(-endDaysAgo);
                 }
                 Field<TextBox>(page, "textBoxUser").Text = user;
                 Field<TextBox>(page, "textBoxAction").Text = action;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace TPLSecureFormsApp {
@@ -10,6 +11,8 @@ namespace TPLSecureFormsApp {
         private const int USER_COL_INDEX = 0, ACTION_COL_INDEX = 1, TIME_COL_INDEX = 2, MIN_COL_WIDTH = 140, MIN_ACTION_COL_WIDTH = 360;
         private const string TOOL_TIP = "Filter {0} using input string. Wildcard asterisk(*) can be used before/after the string or both.";
         private const string SORT_DESC = "{0} DESC";
+        // A bracket, or a * or % inside the text (LIKE's wildcards stand only at its ends): bracketed as "[*]", each matches itself.
+        private const string LIKE_LITERAL = @"\[|(?<=[^*%].*)[*%](?=.*[^*%])";
 
         public LogPage(TELDEVIALoginManager loginMgr) {
             InitializeComponent();
@@ -83,13 +86,14 @@ namespace TPLSecureFormsApp {
 
         /// <summary>
         /// Dates are written MM/dd/yyyy inside #...# because DataView filters use invariant
-        /// culture, whatever the display format. Doubling quotes keeps user text inside the string
-        /// literal. An empty box produces like '', which matches no rows.
+        /// culture, whatever the display format; the end date's whole day is included. Doubling
+        /// quotes keeps user text inside the string literal, and LIKE_LITERAL's characters are
+        /// matched as themselves. An empty box produces like '', which matches no rows.
         /// </summary>
         private string updateFilterQuery() {
-            return string.Format("{0} >= #{1}# AND {2} <= #{3}# AND {4} like '{5}' AND {6} like '{7}'",
-                LogsTable.TimeStamp, uxStartDate.Value.ToString("MM'/'dd'/'yyyy"), LogsTable.TimeStamp, uxEndDate.Value.ToString("MM'/'dd'/'yyyy"),
-                LogsTable.Username, textBoxUser.Text.Trim().Replace("'", "''"), LogsTable.Action, textBoxAction.Text.Trim().Replace("'", "''"));
+            return string.Format("{0} >= #{1}# AND {2} < #{3}# AND {4} like '{5}' AND {6} like '{7}'",
+                LogsTable.TimeStamp, uxStartDate.Value.ToString("MM'/'dd'/'yyyy"), LogsTable.TimeStamp, uxEndDate.Value.AddDays(1).ToString("MM'/'dd'/'yyyy"),
+                LogsTable.Username, Regex.Replace(textBoxUser.Text.Trim(), LIKE_LITERAL, "[$0]").Replace("'", "''"), LogsTable.Action, Regex.Replace(textBoxAction.Text.Trim(), LIKE_LITERAL, "[$0]").Replace("'", "''"));
         }
 
         private void updateLogsTable() {
