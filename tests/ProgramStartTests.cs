@@ -37,6 +37,7 @@ namespace Tests
             users.Rows.Add("disabled", LoginMgr.HashPassword("pw"), true, "Engineer", DateTime.Now, 8, false);
             users.Rows.Add("changer", LoginMgr.HashPassword("old"), true, "Engineer", DateTime.Now, 9, true);
             users.Rows.Add("newbie", LoginMgr.HashPassword("pw"), true, "FactoryOperator", DateTime.Now, 0, false);
+            users.Rows.Add("newcomer", LoginMgr.HashPassword("pw"), true, "FactoryOperator", DateTime.Now, 0, false);
             LoginMgr.UpdateTable();
             LoginMgr.DisableUser("disabled");
         }
@@ -168,6 +169,22 @@ namespace Tests
                 Assert.False(closing.Cancel);
             }
             Assert.Equal(new object[] { 12, "Engineer" }, f.Sql("SELECT UserId, Role FROM Users WHERE Username = 'newbie'").Single());
+        }
+
+        [Fact]
+        public void LoginLocksTheIdAgainWhenTheNameTurnsFromANewUserToAnExistingOne()
+        {
+            using (LoginFRM login = new LoginFRM(f.LoginMgr))
+            {
+                TextBox userId = Field<TextBox>(login, "userId_textbox");
+                login.usernameTB.Text = "newcomer";
+                Call(login, "usernameTB_Leave", null, EventArgs.Empty);
+                Assert.True(userId.Enabled);
+
+                login.usernameTB.Text = "engineer";
+                Call(login, "usernameTB_Leave", null, EventArgs.Empty);
+                Assert.Equal(new object[] { false, "7" }, new object[] { userId.Enabled, userId.Text });
+            }
         }
 
         [Fact]

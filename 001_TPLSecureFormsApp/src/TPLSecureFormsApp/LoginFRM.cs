@@ -62,7 +62,7 @@ namespace TPLSecureFormsApp {
             toolTip_userId.RemoveAll();
             toolTip_userId.Hide(tooltipPos);
 
-            if (id == 0 || (id > 65535)) {
+            if (id < 1 || (id > 65535)) {
                 string msg;
                 msg = string.Format("{0} {1} {2} - {3}",
                                         Properties.Resources.T_Please_enter_a_user_id_number,
@@ -112,8 +112,11 @@ namespace TPLSecureFormsApp {
                 req_userId.Visible = true;
             }
             else {
-                //Exists so display the existing ID
+                //Exists so display the existing ID, locked again if an earlier name unlocked it
                 userId_textbox.Text = string.Format("{0}", user_id);
+                userId_textbox.Enabled = false;
+                userId_textbox.ReadOnly = true;
+                req_userId.Visible = false;
             }
         }
 
