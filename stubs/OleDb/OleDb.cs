@@ -12,7 +12,7 @@ namespace System.Data.OleDb
     public enum OleDbType
     {
         Boolean,
-        DBDate,
+        Date,
         Integer,
         UnsignedInt,
         VarWChar
@@ -106,7 +106,7 @@ namespace System.Data.OleDb
         public DbParameter Add(string parameterName, OleDbType oleDbType, int size, string sourceColumn)
         {
             DbType type = oleDbType == OleDbType.Boolean ? DbType.Boolean
-                : oleDbType == OleDbType.DBDate ? DbType.Date
+                : oleDbType == OleDbType.Date ? DbType.DateTime
                 : oleDbType == OleDbType.Integer ? DbType.Int32
                 : oleDbType == OleDbType.UnsignedInt ? DbType.UInt32
                 : DbType.String;

@@ -98,7 +98,7 @@ namespace TPLSecureFormsApp
                 }
                 // Read once and cached because the value is read from the DataSet, which later
                 // updates can change.
-                dbVersion = DatabaseVersion;                        // save version now... "Update" function obliterates pdbTables data
+                dbVersion = dbTables.Tables[DBTables.Version].Rows.Count > 0 ? DatabaseVersion : 0; // save version now (no entry: incorrect)... "Update" function obliterates pdbTables data
                 dbAdapter.SelectCommand.CommandText = "SELECT * FROM LOGS";
                 dbAdapter.Fill(dbTables, DBTables.Logs);
 

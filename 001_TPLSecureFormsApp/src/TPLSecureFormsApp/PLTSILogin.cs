@@ -85,7 +85,7 @@ namespace TPLSecureFormsApp
                     dbAdapter.Fill(dbTables, DBTables.Version); // do this again to make modifications
                 }
 
-                dbVersion = DatabaseVersion;
+                dbVersion = dbTables.Tables[DBTables.Version].Rows.Count > 0 ? DatabaseVersion : 0; // no entry: an incorrect version
 
                 dbAdapter.SelectCommand.CommandText = "SELECT * FROM USERS";
                 dbAdapter.MissingSchemaAction = MissingSchemaAction.AddWithKey; // Username is the key that Rows.Find looks up
@@ -176,8 +176,7 @@ namespace TPLSecureFormsApp
                 if (user != null)
                 {
                     user[UsersTable.Enabled] = false;
-                    UpdateTable();
-                    return true;
+                    return UpdateTable() > 0;
                 }
             }
             return false;
@@ -196,7 +195,10 @@ namespace TPLSecureFormsApp
                         user[UsersTable.Password] = HashPassword(newPassword);
                         user[UsersTable.TimeStamp] = DateTime.Now;
                         user[UsersTable.PasswordUpdate] = false;
-                        UpdateTable();
+                        if (UpdateTable() == 0)
+                        {
+                            return false;
+                        }
                         currentPW = newPassword;
                         return true;
                     }
@@ -286,7 +288,7 @@ namespace TPLSecureFormsApp
                 dbAdapter.InsertCommand.Parameters.Add("@Password", OleDbType.VarWChar, 128, UsersTable.Password);
                 dbAdapter.InsertCommand.Parameters.Add("@Enabled", OleDbType.Boolean, 1, UsersTable.Enabled);
                 dbAdapter.InsertCommand.Parameters.Add("@Role", OleDbType.VarWChar, 32, UsersTable.Role);
-                dbAdapter.InsertCommand.Parameters.Add("@TimeStamp", OleDbType.DBDate, 1, UsersTable.TimeStamp);
+                dbAdapter.InsertCommand.Parameters.Add("@TimeStamp", OleDbType.Date, 1, UsersTable.TimeStamp);
                 dbAdapter.InsertCommand.Parameters.Add("@UserId", OleDbType.UnsignedInt, 4, UsersTable.UserId);
                 dbAdapter.InsertCommand.Parameters.Add("@PasswordUpdate", OleDbType.Boolean, 1, UsersTable.PasswordUpdate);
                 
@@ -296,7 +298,7 @@ namespace TPLSecureFormsApp
                 dbAdapter.UpdateCommand.Parameters.Add("@Password", OleDbType.VarWChar, 128, UsersTable.Password);
                 dbAdapter.UpdateCommand.Parameters.Add("@Enabled", OleDbType.Boolean, 1, UsersTable.Enabled);
                 dbAdapter.UpdateCommand.Parameters.Add("@Role", OleDbType.VarWChar, 32, UsersTable.Role);
-                dbAdapter.UpdateCommand.Parameters.Add("@TimeStamp", OleDbType.DBDate, 1, UsersTable.TimeStamp);
+                dbAdapter.UpdateCommand.Parameters.Add("@TimeStamp", OleDbType.Date, 1, UsersTable.TimeStamp);
                 dbAdapter.UpdateCommand.Parameters.Add("@UserId", OleDbType.Integer, 4, UsersTable.UserId);
                 dbAdapter.UpdateCommand.Parameters.Add("@PasswordUpdate", OleDbType.Boolean, 1, UsersTable.PasswordUpdate);
                 dbAdapter.UpdateCommand.Parameters.Add("@Username", OleDbType.VarWChar, 32, UsersTable.Username);
@@ -309,6 +311,7 @@ namespace TPLSecureFormsApp
                 {
                     MessageBox.Show(string.Format("{0}: {1}", Properties.Resources.T_Update_database_failed, myError.Message), 
                         Properties.Resources.T_Error , MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    dbTables.RejectChanges(); // the users in memory stay as the database holds them
                 }
             }
             return recordno;
@@ -435,10 +438,13 @@ namespace TPLSecureFormsApp
             bool authenticated = false;
             try
             {
-                DirectorySearcher ds = new DirectorySearcher(new DirectoryEntry(domainName, userName, password));
-                if(ds.FindOne() !=  null)
-                { 
-                    authenticated = true;
+                using (DirectoryEntry entry = new DirectoryEntry(domainName, userName, password))
+                using (DirectorySearcher ds = new DirectorySearcher(entry))
+                {
+                    if(ds.FindOne() !=  null)
+                    { 
+                        authenticated = true;
+                    }
                 }
             }
             catch (Exception)
@@ -453,8 +459,10 @@ namespace TPLSecureFormsApp
         {
             try
             {
-                DirectoryEntry de = new DirectoryEntry("LDAP://RootDSE");
-                return "LDAP://" + de.Properties["defaultNamingContext"][0].ToString();
+                using (DirectoryEntry de = new DirectoryEntry("LDAP://RootDSE"))
+                {
+                    return "LDAP://" + de.Properties["defaultNamingContext"][0].ToString();
+                }
             }
             catch
             {
