@@ -660,6 +660,7 @@ namespace TPLSecureFormsApp
                 // added.
                 mainPage.SaveCurrentConfigFile((TELDEVIA.JsonDevice)instrument);
             }
+            dlg.Dispose();
         }
     }
 }
