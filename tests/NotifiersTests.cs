@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using TELDEVIA.Fusion.Core.Logging;
 using TELDEVIA.Fusion.Languages.Interfaces;
 using TELDEVIA.Fusion.Notifiers.Interfaces;
@@ -81,6 +82,28 @@ namespace Tests
         }
 
         [Fact]
+        public async Task ClearingANotificationWaitsWhileAnotherThreadTrimsTheList()
+        {
+            var module = new Notifications { MaxNumberOfNotifications = 2 };
+            module.InitializeModule();
+            Task clearing = null;
+            // The oldest notification is cleared on another thread while it is being trimmed.
+            module.NotificationRemovedEvent += m =>
+            {
+                if (clearing == null)
+                    (clearing = Task.Run(() => module.ClearNotification(m))).Wait(500);
+            };
+
+            foreach (var key in new[] { "c1", "c2", "c3" })
+            {
+                Logger.LogMessage(new NotificationMessage(MessageLevel.Debug, new LocalString("NotifiersTests." + key)));
+            }
+            await clearing;
+
+            Assert.Equal(new[] { "NotifiersTests.c2", "NotifiersTests.c3" }, module.Texts);
+        }
+
+        [Fact]
         public void AlertsAreSavedAndReloaded()
         {
             var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
@@ -107,6 +130,31 @@ namespace Tests
                 reloaded = new AlertsModule(path);
                 reloaded.InitializeModule();
                 Assert.Null(reloaded.GetAlert("flow"));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void AlertsLoadedFromTheFileRaiseTheAlertChangedEvent()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+            try
+            {
+                var module = new AlertsModule(path);
+                module.InitializeModule();
+                module.AddAlert(new SensorAlert { Id = "flow", Limit = 5 });
+                module.DoSlowWork();
+
+                var reloaded = new AlertsModule(path);
+                reloaded.InitializeModule();
+                var changed = new List<Alert>();
+                reloaded.AlertChangedEvent += changed.Add;
+                var loaded = (SensorAlert)reloaded.GetAlert("flow");
+                loaded.Limit = 7;
+                Assert.Equal(new Alert[] { loaded }, changed);
             }
             finally
             {

@@ -40,10 +40,11 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
             lock (Alerts)
             {
                 JsonSerializationTools.Write(Alerts, SensorAlertsFilePath, true);
+                // Reset only after the write, so a write that throws leaves the flag set and the next
+                // slow-work pass tries again; under the lock, so an alert added or cleared after the
+                // write sets it again.
+                _saveAlerts = false;
             }
-            // Reset only after the write, so a write that throws leaves the flag set and the next
-            // slow-work pass tries again.
-            _saveAlerts = false;
         }
         public List<string> GetDependencies()
         {
@@ -61,6 +62,8 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
                     // can count on a non-null list.
                     if (Alerts == null)
                         Alerts = new List<Alert>();
+                    foreach (var alert in Alerts)
+                        alert.PropertyChanged += Alert_PropertyChanged;
                 }
             }
         }
@@ -108,6 +111,8 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
         {
             lock (Alerts)
             {
+                foreach (var alert in Alerts)
+                    alert.PropertyChanged -= Alert_PropertyChanged;
                 Alerts.Clear();
             }
                 

@@ -78,7 +78,10 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
         }
         public void ClearNotification(LocalizedLogMessage message)
         {
-            PendingNotifications.Remove(message);
+            lock (PendingNotifications)
+            {
+                PendingNotifications.Remove(message);
+            }
             OnPendingNotifications();
         }
 
