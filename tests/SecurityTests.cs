@@ -98,6 +98,18 @@ namespace Tests
             Assert.Empty(reloaded.Accounts);
         }
 
+        [Fact]
+        public void AccountsReloadedAfterAResetAreStillSavedOnAListChange()
+        {
+            var module = NewAccountModule(new OperatorRole());
+            module.ResetAccounts(new List<UserAccount> { NewAccount(module.Roles[1]) }, false);
+            module.DoSlowWork();
+            Assert.False(module.SaveFile);
+
+            module.Accounts.Remove(module.Accounts.Single());
+            Assert.True(module.SaveFile);
+        }
+
         [Theory]
         [InlineData(40, 30, true)]
         [InlineData(10, 30, false)]

@@ -106,7 +106,7 @@ namespace TELDEVIA.Fusion.Security.Accounts
 
         public void DowngradeFromRole(UserRole fromRole)
         {
-            IDowngradable ifromRole = (IDowngradable)fromRole;
+            IDowngradable ifromRole = fromRole as IDowngradable;
 
             if (ifromRole == null)
             {

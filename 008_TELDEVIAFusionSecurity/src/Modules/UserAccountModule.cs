@@ -165,6 +165,9 @@ namespace TELDEVIA.Fusion.Security.Modules
             //default false unless an exception is thrown in reading file
             bool reportError = false;
 
+            //the file replaces the account list, so the save-on-change handler moves to the new one below
+            Accounts.ListChangedEvent -= AccountsListChangedEventHandler;
+
             if (File.Exists(Filepath))
             {
                 try
@@ -196,6 +199,9 @@ namespace TELDEVIA.Fusion.Security.Modules
                 _accounts = new UserAccounts();
             }
 
+            //listen to a change on the account list that triggers a Save.
+            Accounts.ListChangedEvent += AccountsListChangedEventHandler;
+
             LoadAccountsCompletedEvent?.Invoke(reportError);
         }
 
@@ -215,9 +221,6 @@ namespace TELDEVIA.Fusion.Security.Modules
         public void InitializeModule()
         {
             LoadAccountsInternal();
-
-            //listen to a change on the account list that triggers a Save.
-            Accounts.ListChangedEvent += AccountsListChangedEventHandler;
 
             //listen to change on role (for now called only in OverrideDemoUser)
             UserAccount.RoleChangedEvent += UserAccount_RoleChangedEvent;
@@ -251,8 +254,8 @@ namespace TELDEVIA.Fusion.Security.Modules
         {
             if (SaveFile)
             {
-                SaveAccountsInternal();
                 SaveFile = false;
+                SaveAccountsInternal();
             }
 
             //by this point finished the save in this cycle. one immediate load capability
