@@ -74,7 +74,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
             // never cleared here, so no new process can start after it.
             if (ActiveShutdownProcess != null)
             {
-                if (ActiveShutdownProcess.CheckIfReadyToShutDown())
+                if (!ActiveShutdownProcess.Aborted && ActiveShutdownProcess.CheckIfReadyToShutDown())
                 {
                     OnShutdownProgress(ActiveShutdownProcess);
                     ActiveShutdownProcess.Shutdown();
