@@ -255,7 +255,16 @@ namespace TELDEVIA.Fusion.Security.Modules
             if (SaveFile)
             {
                 SaveFile = false;
-                SaveAccountsInternal();
+                try
+                {
+                    SaveAccountsInternal();
+                }
+                catch
+                {
+                    //a write that throws is tried again on the next cycle
+                    SaveFile = true;
+                    throw;
+                }
             }
 
             //by this point finished the save in this cycle. one immediate load capability
