@@ -332,7 +332,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
                     // The differential list is stored largest channel first, so channel i sits at
                     // position Count - 1 - i. Changing the fill order above without changing this
                     // index swaps the differential values between channels.
-                    decimal value = (decimal)MeasurementUtility.GetDisplayData(
+                    decimal value = MeasurementUtility.GetDisplayData(
                         units,
                         type,
                         sampleRecords[sampleIndex].SampleRecord.sampleCounts[channelIndex],
@@ -343,7 +343,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
 
                 summaryStats.Add(new SampleSummaryStats
                 {
-                    Size = (decimal)channels[channelIndex].ChannelSize,
+                    Size = channels[channelIndex].ChannelSize,
                     Alert = channels[channelIndex].GetAlertLimit(firstHeader.Status, firstHeader.MeasurementType),
                     Action = channels[channelIndex].GetActionLimit(firstHeader.Status, firstHeader.MeasurementType),
                     Min = channelStatistics[channelIndex].Minimum,
@@ -530,7 +530,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
             decimal limit = standardConcentrationLimits[classLevelIndex][sizeIndex];
             // -1 in the table means the size is unused. Here it makes the subclass compute the
             // limit from a formula instead, unless CalculateSizes is false.
-            if (CalculateSizes && limit == -1m)
+            if (CalculateSizes && limit == concentrationLimitsNumberOfParticlesPerCubicMetreUnused)
             {
                 limit = CalculateConcentrationLimitNumberOfParticlePerVolume(particleSize);
             }
@@ -632,7 +632,7 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
                 }
                 else
                 {
-                    reportData.standardsLimits.Add(-1m);
+                    reportData.standardsLimits.Add(concentrationLimitsNumberOfParticlesPerCubicMetreUnused);
                 }
             }
 
