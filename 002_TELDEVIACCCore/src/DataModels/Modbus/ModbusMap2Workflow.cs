@@ -50,7 +50,7 @@ namespace TELDEVIA.CC.Core.DataModels.Modbus
             // The copy keeps its own ZoneIds list, so freeing the source leaves the copy's zones.
             ZoneIds = new List<int>(workflowCopy.ZoneIds);
             // The elements are copied one by one, so editing the copy leaves the source unchanged.
-            WorkflowElements = new WorkflowElementList(workflowCopy.WorkflowElements.Select(ele => (IWorkflowElement)new ModbusMap2WorkflowElement((ModbusMap2WorkflowElement)ele)));
+            WorkflowElements = new WorkflowElementList(workflowCopy.WorkflowElements.Select(ele => new ModbusMap2WorkflowElement((ModbusMap2WorkflowElement)ele)));
             Name = workflowCopy.Name;
             Locked = workflowCopy.Locked;
         }
