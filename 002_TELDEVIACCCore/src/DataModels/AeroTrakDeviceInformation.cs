@@ -459,8 +459,8 @@ namespace TELDEVIA.CC.Core.DataModels
         public bool[] sampleErrors = new bool[16];
         public bool[] sampleWarnings = new bool[16];
 
-        public uint[] bins = new uint[16];
-        public float[] analogIn = new float[4];
+        public uint[] bins = new uint[Recipe.MaxChannelCount];
+        public float[] analogIn = new float[Recipe.MaxAnalogInCount];
 
         public float flow;
         public uint sampleIndex;
@@ -505,22 +505,22 @@ namespace TELDEVIA.CC.Core.DataModels
         /// </summary>
         public void ConvertUint16ToBoolError(uint Errors)
         {
-            sampleErrorFlowAlert = SetBitValue(Errors, 0);
-            sampleErrorFlowStopped = SetBitValue(Errors, 1);
-            sampleErrorLaserAlert = SetBitValue(Errors, 2);
-            sampleErrorLaserScatter = SetBitValue(Errors, 3);
-            sampleErrorDirtyOptics = SetBitValue(Errors, 4);
-            sampleErrorCalibrationCorrupt = SetBitValue(Errors, 5);
-            sampleErrorInstrumentError = SetBitValue(Errors, 6);
-            sampleErrorAmbientCondition = SetBitValue(Errors, 7);
-            sampleErrorTempError = SetBitValue(Errors, 8);
-            sampleErrorCPCWaterDrainError = SetBitValue(Errors, 9);
-            sampleErrorCPCWaterFillError = SetBitValue(Errors, 10);
-            sampleErrorCPCWicksError = SetBitValue(Errors, 11);
-            sampleErrorVolumeError = SetBitValue(Errors, 12);
-            sampleErrorViabiltyError = SetBitValue(Errors, 13);
-            sampleErrorServiceAlert = SetBitValue(Errors, 14);
-            sampleErrorDataValid = SetBitValue(Errors, 15);
+            sampleErrorFlowAlert = IsBitSet(Errors, 0);
+            sampleErrorFlowStopped = IsBitSet(Errors, 1);
+            sampleErrorLaserAlert = IsBitSet(Errors, 2);
+            sampleErrorLaserScatter = IsBitSet(Errors, 3);
+            sampleErrorDirtyOptics = IsBitSet(Errors, 4);
+            sampleErrorCalibrationCorrupt = IsBitSet(Errors, 5);
+            sampleErrorInstrumentError = IsBitSet(Errors, 6);
+            sampleErrorAmbientCondition = IsBitSet(Errors, 7);
+            sampleErrorTempError = IsBitSet(Errors, 8);
+            sampleErrorCPCWaterDrainError = IsBitSet(Errors, 9);
+            sampleErrorCPCWaterFillError = IsBitSet(Errors, 10);
+            sampleErrorCPCWicksError = IsBitSet(Errors, 11);
+            sampleErrorVolumeError = IsBitSet(Errors, 12);
+            sampleErrorViabiltyError = IsBitSet(Errors, 13);
+            sampleErrorServiceAlert = IsBitSet(Errors, 14);
+            sampleErrorDataValid = IsBitSet(Errors, 15);
         }
 
         public void ConvertUintToBoolErrors(uint Errors)
@@ -529,11 +529,11 @@ namespace TELDEVIA.CC.Core.DataModels
             // 0x0005 sets indices 0 and 2.
             for (int i = 0; i < sampleErrors.Length; i++)
             {
-                sampleErrors[i] = SetBitValue(Errors, i);
+                sampleErrors[i] = IsBitSet(Errors, i);
             }
         }
 
-        private Boolean SetBitValue(uint Value, int Location)
+        private Boolean IsBitSet(uint Value, int Location)
         {
             // Location must be between 0 and 31. The int shift masks the count, so 32 would test
             // bit 0 again, and bit 31 works through the sign bit of the shift.

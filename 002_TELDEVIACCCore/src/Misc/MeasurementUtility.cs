@@ -15,7 +15,7 @@ namespace TELDEVIA.CC.Core.Misc
     private const int AmbientAirFault = 7;
     private const int ERStateInvalidBit = 15;
 
-    private static bool SetBitValue(uint Value, int Location)
+    private static bool IsBitSet(uint Value, int Location)
     {
       if ((Value & (1 << Location)) != 0)
       {
@@ -33,7 +33,7 @@ namespace TELDEVIA.CC.Core.Misc
 
       for (int i = 0; i < status.Length; i++)
       {
-        status[i] = SetBitValue(errors, i);
+        status[i] = IsBitSet(errors, i);
       }
 
       return status[ERStateInvalidBit];
@@ -45,7 +45,7 @@ namespace TELDEVIA.CC.Core.Misc
 
       for (int i = 0; i < status.Length; i++)
       {
-        status[i] = SetBitValue(errors, i);
+        status[i] = IsBitSet(errors, i);
       }
 
       var instString = new System.Text.StringBuilder();
