@@ -3,7 +3,7 @@ namespace TELDEVIA.CC.Core.Interfaces
     public enum LimitsUnitType
     {   //Currently only supporting cumulative mode
         /// <summary>
-        /// The only member, so default(LimitsUnitType) is always Cumulative.
+        /// Cumulative is 0 and is also the default.
         /// </summary>
         Cumulative,
         Channel
