@@ -581,11 +581,11 @@ namespace TELDEVIA.CC.Core.DataModels
         /// <summary>
         /// Holds the units for the instrument volume settings.
         /// </summary>
-        public VolumeDisplayUnits VolumeUnits { get; set; } = VolumeDisplayUnits.M3;
+        public VolumeDisplayUnits VolumeUnits { get; set; } = DefaultVolumeUnits;
         public TimeSpan? SampleTimeInOperation { get; set; }
         public TimeSpan? SampleTimeAsBuilt { get; set; }
 
-        public CountUnits LimitsCountUnits { get; set; } = CountUnits.CountUnitsM3;
+        public CountUnits LimitsCountUnits { get; set; } = DefaultLimitsCountUnits;
 
         /// <summary>
         /// The desired sample time for this status.  This can be one of three statuses and will default to the normal sample time return
