@@ -1152,27 +1152,27 @@ namespace TELDEVIA.CC.Core.CleanRoomStandards
         {
             get
             {
-                decimal particleSizeInCMtoConsiderForVolume = 0m;
+                decimal particleSizeMicrometresToConsiderForVolume = 0m;
                 for (int i = 0; i < CutPointsSizesMicrometersSpecified.Length; i++)
                 {
-                    if (CutPointsSizesMicrometersSpecified[i] > particleSizeInCMtoConsiderForVolume)
+                    if (CutPointsSizesMicrometersSpecified[i] > particleSizeMicrometresToConsiderForVolume)
                     {
-                        particleSizeInCMtoConsiderForVolume = CutPointsSizesMicrometersSpecified[i];
+                        particleSizeMicrometresToConsiderForVolume = CutPointsSizesMicrometersSpecified[i];
                     }
                 }
 
                 // The largest specified size is clamped into the class's required range, so it
                 // always names a standard cutpoint when the index tables exist. For example,
                 // specifying 0.3 and 10 with a range of 0.5 to 5 gives 5.
-                particleSizeInCMtoConsiderForVolume = Math.Max(
+                particleSizeMicrometresToConsiderForVolume = Math.Max(
                     standardCutPointsMicrometres[MinimumRequiredParticleSizeIndexesForClass],
-                    particleSizeInCMtoConsiderForVolume);
-                particleSizeInCMtoConsiderForVolume = Math.Min(
+                    particleSizeMicrometresToConsiderForVolume);
+                particleSizeMicrometresToConsiderForVolume = Math.Min(
                     standardCutPointsMicrometres[MaximumRequiredParticleSizeIndexesForClass],
-                    particleSizeInCMtoConsiderForVolume);
+                    particleSizeMicrometresToConsiderForVolume);
 
                 int minVolumeIndex =
-                    Array.IndexOf(standardCutPointsMicrometres, particleSizeInCMtoConsiderForVolume);
+                    Array.IndexOf(standardCutPointsMicrometres, particleSizeMicrometresToConsiderForVolume);
                 if (0 <= minVolumeIndex && minVolumeIndex < minimumSampleVolumesPerLocationForClass.Length)
                 {
                     return minimumSampleVolumesPerLocationForClass[minVolumeIndex];
