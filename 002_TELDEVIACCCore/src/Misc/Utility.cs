@@ -34,12 +34,12 @@ namespace TELDEVIA.CC.Core.Misc
 
     public static bool[] IntToBoolArray(uint source)
     {
-      bool[] array = new bool[16];
+      bool[] bits = new bool[16];
       for (int i = 0; i < 16; i++)
       {
-        array[i] = (source >> i & 1) == 1;
+        bits[i] = (source >> i & 1) == 1;
       }
-      return array;
+      return bits;
     }
   }
 }
