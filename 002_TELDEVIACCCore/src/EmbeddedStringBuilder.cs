@@ -48,14 +48,12 @@ namespace TELDEVIA.CC.Core
 
     public void AppendDate(DateTime dateTime)
     {
-      string val = GetDateString(dateTime);
-      sb.Append(val);
+      sb.Append(GetDateString(dateTime));
     }
 
     public void AppendTime(DateTime dateTime)
     {
-      string val = GetTimeString(dateTime);
-      sb.Append(val);
+      sb.Append(GetTimeString(dateTime));
     }
 
     public string GetString()
