@@ -39,16 +39,14 @@ namespace TELDEVIA.Fusion.ScientificNumbers
                     int digitAfterPeriod = this._digitsAfterDecimalPlace;
                     // Rounds to the first significant decimal of the standard deviation. For
                     // example, a std of 0.05 gives 2 digits, so 3.14159 becomes 3.14.
-                    double val = Math.Round(_value, digitAfterPeriod, MidpointRounding.AwayFromZero);
-                    return val;
+                    return Math.Round(_value, digitAfterPeriod, MidpointRounding.AwayFromZero);
                 }
                 else if (_standardDeviation > 1)
                 {
                     int digits = this._digitBeforeDecimalPlace;
                     // Rounds to the power of ten of the standard deviation. For example, a std of
                     // 250 gives 2 digits, so 12345 becomes round(123.45) * 100 = 12300.
-                    double val = Math.Round(this._value / Math.Pow(10.0, digits), 0, MidpointRounding.AwayFromZero) * Math.Pow(10.0, digits);
-                    return val;
+                    return Math.Round(this._value / Math.Pow(10.0, digits), 0, MidpointRounding.AwayFromZero) * Math.Pow(10.0, digits);
                 }
                 else
                 {
