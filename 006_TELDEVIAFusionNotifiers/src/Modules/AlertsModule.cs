@@ -27,10 +27,10 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
             SensorAlertsFilePath = filePath;
         }
         public event AlertHandler AlertChangedEvent;
-        public new void DoFastWork()
+        public void DoFastWork()
         {
         }
-        public new void DoSlowWork()
+        public void DoSlowWork()
         {
             if (!_saveAlerts)
                 return;
@@ -50,7 +50,7 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
         {
             return new List<string>();
         }
-        public new void InitializeModule()
+        public void InitializeModule()
         {
             lock (Alerts)
             {
@@ -67,10 +67,10 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
                 }
             }
         }
-        public new void SystemStartup()
+        public void SystemStartup()
         {
         }
-        public new void Terminate()
+        public void Terminate()
         {
             // Writes whether or not the dirty flag is set, so the file matches memory on shutdown.
             JsonSerializationTools.Write(Alerts, SensorAlertsFilePath, true);

@@ -124,7 +124,7 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
         {
             WarningOrErrorClearedEvent?.Invoke(message);
         }
-        public new void DoFastWork()
+        public void DoFastWork()
         {
             if (_clearAllWarning)
             {
@@ -206,7 +206,7 @@ namespace TELDEVIA.Fusion.Notifiers.Modules
                 }
             }
         }
-        public new void DoSlowWork()
+        public void DoSlowWork()
         {
         }
     }
