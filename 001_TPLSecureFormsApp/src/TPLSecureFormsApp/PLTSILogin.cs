@@ -258,7 +258,7 @@ namespace TPLSecureFormsApp
         public void LogIn(string username, string pw)
         {
             currentUser = (string)GetUserValue(username, UsersTable.Username);
-            currentPW = (string)pw;
+            currentPW = pw;
             currentUserId = UserId(currentUser);
 
             string log = string.Format("User Login: {0} logged in. Id = {1}", currentUser, currentUserId);
@@ -362,7 +362,7 @@ namespace TPLSecureFormsApp
                     {
                         user[UsersTable.Role] = UserRole.Engineer; // Engineer
                     }
-                    return UpdateTable() > 0 ? true : false;
+                    return UpdateTable() > 0;
                 }
             }
             return false;
@@ -376,8 +376,7 @@ namespace TPLSecureFormsApp
 
             PasswordSettings PSetting = new PasswordSettings();
             PSetting.password = password;
-            string json = Newtonsoft.Json.JsonConvert.SerializeObject(PSetting, jsSerialize);
-            return json;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(PSetting, jsSerialize);
         }
 
         public string UnHashPassword(string content)
@@ -386,8 +385,7 @@ namespace TPLSecureFormsApp
             jsSerialize.Formatting = Newtonsoft.Json.Formatting.Indented;
             jsSerialize.ContractResolver = new EncryptedStringPropertyResolver(_teldeviaEncyptionKey);
 
-            PasswordSettings PSetting = new PasswordSettings();
-            PSetting = Newtonsoft.Json.JsonConvert.DeserializeObject<PasswordSettings>(content, jsSerialize);
+            PasswordSettings PSetting = Newtonsoft.Json.JsonConvert.DeserializeObject<PasswordSettings>(content, jsSerialize);
 
             return PSetting.password;
         }
