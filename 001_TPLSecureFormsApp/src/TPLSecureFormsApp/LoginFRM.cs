@@ -62,13 +62,13 @@ namespace TPLSecureFormsApp {
             toolTip_userId.RemoveAll();
             toolTip_userId.Hide(tooltipPos);
 
-            if (id < 1 || (id > 65535)) {
+            if (id < 1 || (id > ushort.MaxValue)) {
                 string msg;
                 msg = string.Format("{0} {1} {2} - {3}",
                                         Properties.Resources.T_Please_enter_a_user_id_number,
                                         Properties.Resources.T_between,
                                         2,
-                                        (ushort)65535);
+                                        ushort.MaxValue);
                 toolTip_userId.Show(msg, tooltipPos, 5000);
                 retVal = false;
             }
