@@ -154,7 +154,7 @@ namespace TPLSecureFormsApp
                 for (int i = 0; i < record.sampleCounts.Count && i < 8; i++)
                     row[4 + i] = record.sampleCounts[i];
                 row[12] = sample.VolumeLitres;
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < Recipe.MaxAnalogInCount; i++)
                     row[13 + i] = record.analogIn[i];
                 uxDataGrid.Rows.Add(row);
             }
