@@ -6,12 +6,11 @@ namespace TELDEVIA.Fusion.Security.Accounts
     {
         public string Name { get; set; }
         
-        public bool Equals(UserPermission obj)
+        public bool Equals(UserPermission other)
         {
-            if (obj != null)
+            if (other != null)
             {
-                var permission = (UserPermission)obj;
-                return permission.Name == Name;
+                return other.Name == Name;
             }
             else
             {
