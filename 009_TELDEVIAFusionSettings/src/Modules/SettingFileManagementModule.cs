@@ -39,9 +39,9 @@ namespace TELDEVIA.Fusion.Settings.Modules
 
     public void SystemStartup()
     {
-      foreach (var fset in DualThreadEngine.GetModules<ISettingsProvider>())
+      foreach (var settingsProvider in DualThreadEngine.GetModules<ISettingsProvider>())
       {
-        foreach (var setting in fset.GetSettings())
+        foreach (var setting in settingsProvider.GetSettings())
         {
           AddSetting(setting);
         }
