@@ -4,9 +4,9 @@ namespace TELDEVIA.Fusion.TcpServer.Args
 {
     public class DateTcpArgument : TcpArgument
     {
-        public override bool IsWithinBounds(string obj, out string response)
+        public override bool IsWithinBounds(string argument, out string response)
         {
-            if (DateTime.TryParse(obj, out var dt))
+            if (DateTime.TryParse(argument, out _))
             {
                 response = "OK";
                 return true;

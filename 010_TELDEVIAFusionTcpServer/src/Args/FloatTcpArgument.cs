@@ -11,9 +11,9 @@ namespace TELDEVIA.Fusion.TcpServer.Args
             MaxValueAllowed = max;
         }
 
-        public override bool IsWithinBounds(string obj, out string response)
+        public override bool IsWithinBounds(string argument, out string response)
         {
-            if (float.TryParse(obj, out var value))
+            if (float.TryParse(argument, out var value))
             {
                 if (MinValueAllowed <= value && value <= MaxValueAllowed)
                 {
@@ -25,7 +25,7 @@ namespace TELDEVIA.Fusion.TcpServer.Args
                 return false;
             }
 
-            response = $"Error! Argument {obj} must be an integer!";
+            response = $"Error! Argument {argument} must be an integer!";
             return false;
         }
 

@@ -13,19 +13,19 @@ namespace TELDEVIA.Fusion.TcpServer.Args
             Options.AddRange(options);
         }
 
-        public override bool IsWithinBounds(string obj, out string response)
+        public override bool IsWithinBounds(string argument, out string response)
         {
             var found = Options.Count == 0;
 
             foreach (var option in Options)
             {
-                if (obj.Equals(option, StringComparison.OrdinalIgnoreCase))
+                if (argument.Equals(option, StringComparison.OrdinalIgnoreCase))
                 {
                     found = true;
                 }
             }
 
-            response = found ? "OK" : "Error! " + obj + " not an accepted option";
+            response = found ? "OK" : "Error! " + argument + " not an accepted option";
             return found;
         }
 

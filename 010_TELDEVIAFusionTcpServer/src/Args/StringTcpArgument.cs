@@ -2,7 +2,7 @@ namespace TELDEVIA.Fusion.TcpServer.Args
 {
     public class StringTcpArgument : TcpArgument
     {
-        public override bool IsWithinBounds(string obj, out string response)
+        public override bool IsWithinBounds(string argument, out string response)
         {
             response = "OK";
             return true;

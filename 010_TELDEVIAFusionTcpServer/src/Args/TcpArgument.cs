@@ -4,7 +4,7 @@ namespace TELDEVIA.Fusion.TcpServer.Args
     {
         public string Description = string.Empty;
         public uint Repeat = 1;
-        public abstract bool IsWithinBounds(string obj, out string response);
+        public abstract bool IsWithinBounds(string argument, out string response);
         public abstract string GetHelpText();
     }
 }
