@@ -194,9 +194,7 @@ namespace TELDEVIA.Fusion.TcpServer.Core
             }
             else
             {
-                var sb = new StringBuilder(rawText);
-
-                var parts = sb.ToString().Split(' ');
+                var parts = rawText.Split(' ');
                 if (parts.Length == 1)
                 {
                     message.Command = parts[0];
@@ -205,12 +203,12 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                 else if (parts.Length > 1)
                 {
                     message.Command = parts[0];
-                    message.Payload = sb.ToString().Substring(parts[0].Length + 1);
+                    message.Payload = rawText.Substring(parts[0].Length + 1);
                     message.Payload = message.Payload.Replace("\r", "");
                     message.Payload = message.Payload.Replace("\n", "");
                 }
 
-                Logger.LogMessage(MessageLevel.Debug, $"Received Message {sb}");
+                Logger.LogMessage(MessageLevel.Debug, $"Received Message {rawText}");
             }
 
             _currentMessage.Clear();

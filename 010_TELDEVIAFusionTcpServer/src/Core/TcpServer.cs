@@ -84,9 +84,9 @@ namespace TELDEVIA.Fusion.TcpServer.Core
                     newClient.Start();
                 }
             }
-            catch (SocketException socketEm)
+            catch (SocketException socketException)
             {
-                Logger.LogMessage(MessageLevel.Warning, "SocketException " + socketEm);
+                Logger.LogMessage(MessageLevel.Warning, "SocketException " + socketException);
             }
         }
 
@@ -98,9 +98,9 @@ namespace TELDEVIA.Fusion.TcpServer.Core
             }
         }
 
-        private void ListenerClosedEvent(object obj)
+        private void ListenerClosedEvent(object sender)
         {
-            if (obj is ClientListener listener)
+            if (sender is ClientListener listener)
             {
                 lock (Clients)
                 {
