@@ -49,9 +49,9 @@ namespace TELDEVIA.Fusion.Admin.Modules
         {
             if (UsbDriver != null)
             {
-                UsbDriver.DriveAddedEvent += UsbManager_DriveAddedEvent;
-                UsbDriver.DriveConnectedEvent += UsbManager_DriveConnectedEvent;
-                UsbDriver.DriveDisconnectedEvent += UsbManager_DriveDisconnectedEvent;
+                UsbDriver.DriveAddedEvent += UsbDriver_DriveAddedEvent;
+                UsbDriver.DriveConnectedEvent += UsbDriver_DriveConnectedEvent;
+                UsbDriver.DriveDisconnectedEvent += UsbDriver_DriveDisconnectedEvent;
             }
         }
 
@@ -78,19 +78,19 @@ namespace TELDEVIA.Fusion.Admin.Modules
             }
         }
 
-        private void UsbManager_DriveDisconnectedEvent(UsbDrive usbDrive)
+        private void UsbDriver_DriveDisconnectedEvent(UsbDrive usbDrive)
         {
             OnDriveDisconnected(usbDrive);
             Logger.LogMessage(MessageLevel.Important, $"USB Drive {usbDrive.Path} Disconnected");
         }
 
-        private void UsbManager_DriveConnectedEvent(UsbDrive usbDrive)
+        private void UsbDriver_DriveConnectedEvent(UsbDrive usbDrive)
         {
             OnDriveConnected(usbDrive);
             Logger.LogMessage(MessageLevel.Important, $"USB Drive {usbDrive.Path} Connected");
         }
 
-        private void UsbManager_DriveAddedEvent(UsbDrive usbDrive)
+        private void UsbDriver_DriveAddedEvent(UsbDrive usbDrive)
         {
             OnDriveAdded(usbDrive);
             Logger.LogMessage(MessageLevel.Important, $"USB Drive {usbDrive.Path} Found!!!");

@@ -56,7 +56,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
         public override void InitializeModule()
         {
             base.InitializeModule();
-            WifiDriver.WifiListReceivedEvent += FirmwareDriver_WifiListReceivedEvent;
+            WifiDriver.WifiListReceivedEvent += WifiDriver_WifiListReceivedEvent;
             WifiDriver.ConnectionAttemptCompleteEvent += WifiDriver_ConnectionAttemptCompleteEvent;
             NetworkChange.NetworkAvailabilityChanged += NetworkChange_NetworkAvailabilityChanged;
             NetworkChange.NetworkAddressChanged += NetworkChange_NetworkAddressChanged;
@@ -119,7 +119,7 @@ namespace TELDEVIA.Fusion.Admin.Modules
         /// Compares the in-use point in the new list with the selected one to raise connected or
         /// disconnected events, then replaces the stored list.
         /// </summary>
-        private void FirmwareDriver_WifiListReceivedEvent(List<AccessPoint> points)
+        private void WifiDriver_WifiListReceivedEvent(List<AccessPoint> points)
         {
             var changed = false;
             var connectedPoint = points.FirstOrDefault(x => x.InUse);

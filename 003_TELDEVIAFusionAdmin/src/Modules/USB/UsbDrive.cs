@@ -25,10 +25,10 @@ namespace TELDEVIA.Fusion.Admin.Modules.USB
                 EnableRaisingEvents = true,
                 NotifyFilter = NotifyFilters.Size, 
             };
-            watcher.Changed += _watcher_Changed;
+            watcher.Changed += Watcher_Changed;
         }
 
-        private void _watcher_Changed(object sender, FileSystemEventArgs e)
+        private void Watcher_Changed(object sender, FileSystemEventArgs e)
         {
             OnFilesChanged();
         }
