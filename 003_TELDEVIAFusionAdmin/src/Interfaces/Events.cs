@@ -10,7 +10,7 @@ namespace TELDEVIA.Fusion.Admin.Interfaces
 {
     #region Wifi
 
-    public delegate void AccessPointHandler(AccessPoint points);
+    public delegate void AccessPointHandler(AccessPoint point);
     public delegate void AccessPointsHandler(List<AccessPoint> points);
 
     #endregion
