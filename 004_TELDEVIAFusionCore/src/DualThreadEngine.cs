@@ -82,16 +82,16 @@ namespace TELDEVIA.Fusion.Core
         }
         public static List<T> GetModules<T>()
         {
-            var module = new List<T>();
+            var modules = new List<T>();
             foreach (var applicationModel in ApplicationModels)
             {
                 if (applicationModel is T)
                 {
                     var item = (T)(object)applicationModel;
-                    module.Add(item);
+                    modules.Add(item);
                 }
             }
-            return module;
+            return modules;
         }
 
 
