@@ -180,9 +180,9 @@ namespace TELDEVIA.Fusion.Core.DataSources
         }
         public event ObjectHandler ItemDeletedEvent;
 
-        protected virtual void OnItemsDeleted(List<object> item)
+        protected virtual void OnItemsDeleted(List<object> items)
         {
-            ItemsDeletedEvent?.Invoke(item);
+            ItemsDeletedEvent?.Invoke(items);
         }
         public event ObjectCollectionHandler ItemsDeletedEvent;
 
