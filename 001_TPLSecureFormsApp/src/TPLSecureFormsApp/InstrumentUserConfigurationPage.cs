@@ -393,8 +393,8 @@ namespace TPLSecureFormsApp
 
             // The tree node is selected after the account is added so that the page shows the new
             // user.
-            TreeNode bob = uiManager.GetUserNode(deviceNode, newUsr.Name, true);
-            treeView.SelectedNode = bob;
+            TreeNode newUserNode = uiManager.GetUserNode(deviceNode, newUsr.Name, true);
+            treeView.SelectedNode = newUserNode;
             treeView.SelectedNode.Checked = true;
 
             SetModified(true);

@@ -338,16 +338,16 @@ namespace TPLSecureFormsApp
             }
 
             // now add the location to the workflowelement list
-            var itm1 = new ListViewItem();
-            itm1.Name = string.Empty;
-            itm1.Text = zoneName;
-            itm1.SubItems.Add(locName);
-            itm1.SubItems.Add(sampleId);
-            itm1.Font = new Font(itm1.Font, FontStyle.Regular);
+            var newItem = new ListViewItem();
+            newItem.Name = string.Empty;
+            newItem.Text = zoneName;
+            newItem.SubItems.Add(locName);
+            newItem.SubItems.Add(sampleId);
+            newItem.Font = new Font(newItem.Font, FontStyle.Regular);
             // Tag carries the workflow element id; Remove and the sample ID handler cast it back
             // to int to find the element.
-            itm1.Tag = wrkEleId;
-            listViewWorkflowElements.Items.Add(itm1);
+            newItem.Tag = wrkEleId;
+            listViewWorkflowElements.Items.Add(newItem);
 
             return true;
         }
@@ -428,8 +428,8 @@ namespace TPLSecureFormsApp
 
                 // The list item's Tag holds the workflow element id, so the sample ID is written
                 // back to the element with that id, not to the row's position.
-                var _wrkEle = selectedWorkflow.WorkflowElements[(int) wrkFlwItem.Tag];
-                _wrkEle.SampleId = txt;
+                var workflowElement = selectedWorkflow.WorkflowElements[(int) wrkFlwItem.Tag];
+                workflowElement.SampleId = txt;
                 SetModified(true);
             }
         }

@@ -1078,10 +1078,10 @@ namespace TPLSecureFormsApp
 
         private void uxLocationAuto_Click(object sender, EventArgs e)
         {
-            int a = locationsCopy.GetAvailableLocations();
+            int availableLocations = locationsCopy.GetAvailableLocations();
             // Auto-fill needs at least as many free device locations as the standard's minimum for
             // this area and air flow.
-            if (a > 0 && a >= this.selectedStandard.MinimumNumberOfSampleLocationsForAirFlowAndArea)
+            if (availableLocations > 0 && availableLocations >= this.selectedStandard.MinimumNumberOfSampleLocationsForAirFlowAndArea)
             {
                 int lcns = this.selectedStandard.MinimumNumberOfSampleLocationsForAirFlowAndArea;
 
@@ -1114,7 +1114,7 @@ namespace TPLSecureFormsApp
         {
             string name;
             TreeNode node;
-            int b;
+            int locationIndex;
 
             if (string.IsNullOrEmpty(uxLocationEdit.Text))
             {
@@ -1127,7 +1127,7 @@ namespace TPLSecureFormsApp
                 if (uxLocations.FindStringExact(name) > -1)
                 {
                     int relativeIndex = -1;
-                    int num;
+                    int locationNumber;
                     String prefix = "";
                     // the incremented location name will not be in the list (hopefully)
                     if (name.StartsWith("Location"))
@@ -1151,9 +1151,9 @@ namespace TPLSecureFormsApp
                             string substr = name.Substring(relativeIndex);
                             try
                             {
-                                num = Convert.ToInt16(substr);
-                                num++;
-                                name = string.Format("{0}{1}", prefix, num.ToString(TIME_FORMAT));
+                                locationNumber = Convert.ToInt16(substr);
+                                locationNumber++;
+                                name = string.Format("{0}{1}", prefix, locationNumber.ToString(TIME_FORMAT));
                             }
                             catch (Exception)
                             {
@@ -1178,13 +1178,13 @@ namespace TPLSecureFormsApp
             // an entry that has no stored location.
             uxLocations.Items.Add(name);
 
-            b = locationsCopy.AddNew(name, selectedZone.ZoneId);
-            if (b == -1)
+            locationIndex = locationsCopy.AddNew(name, selectedZone.ZoneId);
+            if (locationIndex == -1)
             {
                 MessageBox.Show(string.Format("Unable to create a new location. The maximum number of locations for this device have already been defined."));
                 return;
             }
-            locationsCopy[b].Modified = true;
+            locationsCopy[locationIndex].Modified = true;
 
             SetModified(true);
             node = new TreeNode(name, (int)TrakProLiteForms.Images.Location, (int)TrakProLiteForms.Images.Location);
