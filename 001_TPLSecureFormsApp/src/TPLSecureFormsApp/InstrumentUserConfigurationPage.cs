@@ -375,7 +375,7 @@ namespace TPLSecureFormsApp
             // Truncate the name to the device's label length
             if (newUsr.Name.Length > instrument.RecipeLabelLength)
             {
-                newUsr.Name = newUsr.Name.Substring(0, (int)instrument.RecipeLabelLength);
+                newUsr.Name = newUsr.Name.Substring(0, instrument.RecipeLabelLength);
             }
 
             newUsr.Hidden = false;

@@ -349,7 +349,7 @@ namespace TPLSecureFormsApp
             uxLocationEdit.MaxLength = instrument.RecipeLabelLength;
             InitializeControls();
 
-            TRAKPRO_ZONE foundZone = default(TRAKPRO_ZONE);
+            TRAKPRO_ZONE foundZone = null;
 
             if (!string.IsNullOrEmpty(zoneName))
             {
@@ -1308,7 +1308,7 @@ namespace TPLSecureFormsApp
             // Trim the name to the device's label length.
             if (newZone.Name.Length > instrument.RecipeLabelLength)
             {
-                newZone.Name = newZone.Name.Substring(0, (int)instrument.RecipeLabelLength);
+                newZone.Name = newZone.Name.Substring(0, instrument.RecipeLabelLength);
             }
 
             List<ILocation> cl = new LocationList(0);
@@ -1455,21 +1455,21 @@ namespace TPLSecureFormsApp
 
                 // Obtain classification limits
                 var SavedClassLevelIndex = selectedStandard.ClassLevelIndex;
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneAtRestClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneAtRestClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AtRest;
                 if (selectedStandard.standardType == StandardType.UserDefined)
-                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneAtRestClass];
+                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[selectedZone.ZoneAtRestClass];
                 // The standard object is stateful: ClassLevelIndex and RoomStatusIndex select
                 // which limits the property returns, so each state's limits are cloned right after
                 // its indexes are set. A clone keeps sar unchanged when the indexes move on for
                 // in-operation and as-built.
                 var sar = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneInOperationClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneInOperationClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.InOperation;
                 if (selectedStandard.standardType == StandardType.UserDefined)
-                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneInOperationClass];
+                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[selectedZone.ZoneInOperationClass];
                 var sio = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AsBuilt;
                 var sab = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
                 // Only the class level is restored. RoomStatusIndex stays at BuiltCondition, and
@@ -1536,7 +1536,7 @@ namespace TPLSecureFormsApp
                 {
                     // Leaves the user-defined standard holding the at-rest class limits, which the
                     // sample time computation below reads first.
-                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneAtRestClass];
+                    selectedStandard.UserConcentrationLimits = UserDefinedLimits[selectedZone.ZoneAtRestClass];
                 }
 
                 // Must run after the enable flags above are set, because the cut points that drive
@@ -1564,7 +1564,7 @@ namespace TPLSecureFormsApp
             if (selectedStandard.standardType == StandardType.BSI_PAS_210_CONTAMCLASS||
                 selectedStandard.standardType == StandardType.ISO_14644_2023)
             {
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneAtRestClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneAtRestClass;
                 calculateChannelCutPoints();
                 asBuiltMinVolume = selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AtRest;
@@ -1575,8 +1575,8 @@ namespace TPLSecureFormsApp
             else if (selectedStandard.standardType == StandardType.UserDefined)
             {
                 selectedStandard.RoomStatusIndex = RecipeStatus.AtRest;
-                selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneAtRestClass];
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneAtRestClass;
+                selectedStandard.UserConcentrationLimits = UserDefinedLimits[selectedZone.ZoneAtRestClass];
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneAtRestClass;
                 var recipeChannels = calculateChannelCutPoints().ToList();
 
                 int ch1 = 1;
@@ -1586,17 +1586,17 @@ namespace TPLSecureFormsApp
                 // alone, index 0 is checked. With 5 µm alone, index 1 is checked. With both,
                 // indexes 0 and 1 are checked. With neither, ch1 is 1 and ch2 is 0, so nothing is
                 // checked.
-                if (recipeChannels.Contains((decimal).5) && !recipeChannels.Contains((decimal)5))
+                if (recipeChannels.Contains(0.5m) && !recipeChannels.Contains(5m))
                 {
                     ch1 = 0;//ch1 is the index of the smallest channel
                     ch2 = 1;//ch2 is the index of the largest channel
                 }
-                else if (!recipeChannels.Contains((decimal).5) && recipeChannels.Contains((decimal)5))
+                else if (!recipeChannels.Contains(0.5m) && recipeChannels.Contains(5m))
                 {
                     ch1 = 1;
                     ch2 = 2;
                 }
-                else if (recipeChannels.Contains((decimal).5) && recipeChannels.Contains((decimal)5))
+                else if (recipeChannels.Contains(0.5m) && recipeChannels.Contains(5m))
                 {
                     ch1 = 0;
                     ch2 = 2;
@@ -1616,8 +1616,8 @@ namespace TPLSecureFormsApp
                 }
                 atRestMinVolume = hasAtRestError ? 0 : selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
                 selectedStandard.RoomStatusIndex = RecipeStatus.InOperation;
-                selectedStandard.UserConcentrationLimits = UserDefinedLimits[(int)selectedZone.ZoneInOperationClass];
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneInOperationClass;
+                selectedStandard.UserConcentrationLimits = UserDefinedLimits[selectedZone.ZoneInOperationClass];
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneInOperationClass;
                 recipeChannels = calculateChannelCutPoints().ToList();
                 var limit2 = this.selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.ToList();
                 for (var ch = ch1; ch < ch2; ch++)
@@ -1634,18 +1634,18 @@ namespace TPLSecureFormsApp
             }
             else
             {
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneClass;
                 // Each calculateChannelCutPoints call pushes the enabled sizes into the standard
                 // before the volume is read, so a state's volume depends on the channel flags at
                 // that moment.
                 calculateChannelCutPoints();
                 selectedStandard.RoomStatusIndex = RecipeStatus.AsBuilt;
                 asBuiltMinVolume = selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneAtRestClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneAtRestClass;
                 calculateChannelCutPoints();
                 selectedStandard.RoomStatusIndex = RecipeStatus.AtRest;
                 atRestMinVolume = selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
-                selectedStandard.ClassLevelIndex = (int)selectedZone.ZoneInOperationClass;
+                selectedStandard.ClassLevelIndex = selectedZone.ZoneInOperationClass;
                 calculateChannelCutPoints();
                 selectedStandard.RoomStatusIndex = RecipeStatus.InOperation;
                 inOperationMinVolume = selectedStandard.MinimumVolumeForClassAndSpecifiedSizes;
@@ -1716,7 +1716,7 @@ namespace TPLSecureFormsApp
             if (selectedZone == null)
                 return;
 
-            var area = default(decimal);
+            var area = 0m;
             // An unparsable entry leaves area at 0, which is then raised to the minimum of 1.
             decimal.TryParse(uxArea.Text, out area);
 
@@ -2054,7 +2054,7 @@ namespace TPLSecureFormsApp
 
         private int VolumeToSeconds(VolumeType volumeType, decimal flowRateLPM, decimal volume)
         {
-            var seconds = default(decimal);
+            var seconds = 0m;
             switch (volumeType)
             {
                 case VolumeType.Liters:
