@@ -425,7 +425,7 @@ namespace TPLSecureFormsApp
                     // Standards 1 to 4 are the four in standardsReports; m3 is switched to cubic
                     // feet for any of them. This runs after the recipe controls are filled, so
                     // they are filled again in the new unit.
-                    if ((selectedZone.Standard == 1) || (selectedZone.Standard == 2) || (selectedZone.Standard == 3) || (selectedZone.Standard == 4))
+                    if ((selectedZone.Standard == (int)StandardType.ISO146441_2015) || (selectedZone.Standard == (int)StandardType.EUGMP_2008) || (selectedZone.Standard == (int)StandardType.EUGMP_2022) || (selectedZone.Standard == (int)StandardType.ChinaGMP_2010))
                     {
                         selectedZone.Recipe.VolumeDisplayUnit = VolumeType.cf;
                         UpdateRecipeControls();
@@ -832,7 +832,7 @@ namespace TPLSecureFormsApp
             {
                 selectedStandardIndex = uxStandard.SelectedIndex;
                 selectedStandard = ManualReportConfiguration.Instance;
-                selectedZone.Standard = 0;
+                selectedZone.Standard = (ushort)StandardType.MANUAL;
             }
             else
             {
@@ -858,9 +858,9 @@ namespace TPLSecureFormsApp
             // Standards 2, 3 and 4 use separate At Rest and In Operation classes, both seeded from
             // the standard's current class. Every other standard starts all three classes at index
             // 0.
-            if (selectedZone.Standard == 2
-                || selectedZone.Standard == 3
-                || selectedZone.Standard == 4)
+            if (selectedZone.Standard == (int)StandardType.EUGMP_2008
+                || selectedZone.Standard == (int)StandardType.EUGMP_2022
+                || selectedZone.Standard == (int)StandardType.ChinaGMP_2010)
             {
 
                 selectedZone.ZoneClass = 0;
@@ -876,7 +876,7 @@ namespace TPLSecureFormsApp
 
             // The manual standard takes every calibrated cut point of the instrument. The array is
             // copied, so later edits to it do not change the instrument's own array.
-            if (selectedZone.Standard == 0)
+            if (selectedZone.Standard == (int)StandardType.MANUAL)
             {
                 UpdateLargestParticleSizeControl(true);
 
@@ -914,7 +914,7 @@ namespace TPLSecureFormsApp
             ushort max = Math.Max(selectedZone.ZoneClass, Math.Max(selectedZone.ZoneAtRestClass, selectedZone.ZoneInOperationClass));
             selectedStandard.ClassLevelIndex = max;
 
-            if (selectedZone.Standard != 0)
+            if (selectedZone.Standard != (int)StandardType.MANUAL)
             {
                 UpdateLargestParticleSizeControl(true);
                 UpdateStandardCutPointsSpecified();
@@ -943,11 +943,11 @@ namespace TPLSecureFormsApp
             ushort max = Math.Max(selectedZone.ZoneClass, Math.Max(selectedZone.ZoneAtRestClass, selectedZone.ZoneInOperationClass));
             selectedStandard.ClassLevelIndex = max;
 
-            if (selectedZone.Standard != 0)
+            if (selectedZone.Standard != (int)StandardType.MANUAL)
             {
-                if (selectedZone.Standard == 2
-                    || selectedZone.Standard == 3
-                    || selectedZone.Standard == 4)
+                if (selectedZone.Standard == (int)StandardType.EUGMP_2008
+                    || selectedZone.Standard == (int)StandardType.EUGMP_2022
+                    || selectedZone.Standard == (int)StandardType.ChinaGMP_2010)
                 {
                     // For standards 2 to 4, In Operation follows At Rest; setting the index raises
                     // that handler, which repeats the recalculation for the new class.
@@ -979,7 +979,7 @@ namespace TPLSecureFormsApp
             ushort max = Math.Max(selectedZone.ZoneClass, Math.Max(selectedZone.ZoneAtRestClass, selectedZone.ZoneInOperationClass));
             selectedStandard.ClassLevelIndex = max;
 
-            if (selectedZone.Standard != 0)
+            if (selectedZone.Standard != (int)StandardType.MANUAL)
             {
                 UpdateLargestParticleSizeControl(true);
                 UpdateStandardCutPointsSpecified();
@@ -3054,7 +3054,7 @@ namespace TPLSecureFormsApp
                             break;
                         }
                     }
-                    else if(selectedZone.Standard == 1)
+                    else if(selectedZone.Standard == (int)StandardType.ISO146441_2015)
                     {
                         if (selectedZone.Recipe.AsBuiltActionThreshold[i] == 0 || selectedZone.Recipe.AtRestActionThreshold[i] == 0 ||
                             selectedZone.Recipe.InOperationActionThreshold[i] == 0)
@@ -3221,8 +3221,8 @@ namespace TPLSecureFormsApp
         {
             if (selectedZone == null) return;
             // The recipe is checked first, so the validators never see a null recipe. The limits
-            // are validated only when Standard is 3.
-            if (selectedZone.Recipe == null || !IsVolumeValid() || (selectedZone.Standard == 3 && !IsLimitsValid()))
+            // are validated only for EU GMP Annex 1:2022.
+            if (selectedZone.Recipe == null || !IsVolumeValid() || (selectedZone.Standard == (int)StandardType.EUGMP_2022 && !IsLimitsValid()))
             {
                 System.Windows.Forms.MessageBox.Show(
                     "Invalid entries, cannot save.",
