@@ -690,13 +690,13 @@ namespace TPLSecureFormsApp
                 ts = new TimeSpan(0, 1, 0);
                 // Volume for a one minute sample at the instrument flow rate, for example 60 s ×
                 // 28.3 L/min / 60 = 28.3 litres.
-                decimal volume = (decimal)ts.TotalSeconds * instrument.FlowRateLitresPerMinute / 60;
+                decimal volume = (decimal)ts.TotalSeconds * instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE;
 
                 if (selectedZone.Recipe != null)
                 {
                     // Litres actually drawn in the saved At Rest time: 120 s at 28.3 L/min gives
                     // 120 × 28.3 / 60 = 56.6 litres, shown in the standard's volume units.
-                    volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                    volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
                     builder.AppendFormat("Current sample time is {0} at {1}:{2}:{3} ({4} {5}).",
                         selectedZone.Recipe.AtRestSampleTime >= ts ? TPLSecureFormsApp.Properties.Resources.T_sufficient : TPLSecureFormsApp.Properties.Resources.T_insufficient,
                         ((int)selectedZone.Recipe.AtRestSampleTime.TotalHours).ToString(TIME_FORMAT),
@@ -722,7 +722,7 @@ namespace TPLSecureFormsApp
                 // The recipe values are read here without a null check, unlike the dual branch, so
                 // this branch expects selectedZone.Recipe to be set.
                 decimal volume = instrument.FlowRateLitresPerMinute * (tss / 60m);
-                volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
 
                 builder.AppendLine();
                 builder.AppendFormat("At Rest sample time is {0} at {1}:{2}:{3} ({4} {5}).",
@@ -736,7 +736,7 @@ namespace TPLSecureFormsApp
                 tss = (int)Math.Max(inOperationSampleTime.TotalSeconds, selectedStandard.MinimumRequiredSampleTimeForStandard.TotalSeconds);
                 ts = new TimeSpan(0, 0, tss);
                 volume = instrument.FlowRateLitresPerMinute * (tss / 60m);
-                volumeDm3 = (decimal)selectedZone.Recipe.InOperationSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                volumeDm3 = (decimal)selectedZone.Recipe.InOperationSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
 
                 builder.AppendLine();
                 builder.AppendFormat("In Operation sample time is {0} at {1}:{2}:{3} ({4} {5}).",
@@ -759,7 +759,7 @@ namespace TPLSecureFormsApp
                 decimal volume = instrument.FlowRateLitresPerMinute * (tss / 60m);
                 // Volume drawn in the configured As Built time, in litres, before conversion to
                 // the display units.
-                volumeDm3 = (decimal)selectedZone.Recipe.SampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                volumeDm3 = (decimal)selectedZone.Recipe.SampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
 
                 builder.AppendFormat("As Built sample time is {0} at {1}:{2}:{3} ({4} {5}).",
                     selectedZone.Recipe.SampleTime >= ts ? TPLSecureFormsApp.Properties.Resources.T_sufficient : TPLSecureFormsApp.Properties.Resources.T_insufficient,
@@ -772,7 +772,7 @@ namespace TPLSecureFormsApp
                 tss = (int)Math.Max(atRestSampleTime.TotalSeconds, selectedStandard.MinimumRequiredSampleTimeForStandard.TotalSeconds);
                 ts = new TimeSpan(0, 0, tss);
                 volume = instrument.FlowRateLitresPerMinute * (tss / 60m);
-                volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                volumeDm3 = (decimal)selectedZone.Recipe.AtRestSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
 
                 builder.AppendLine();
                 builder.AppendFormat("At Rest sample time is {0} at {1}:{2}:{3} ({4} {5}).",
@@ -786,7 +786,7 @@ namespace TPLSecureFormsApp
                 tss = (int)Math.Max(inOperationSampleTime.TotalSeconds, selectedStandard.MinimumRequiredSampleTimeForStandard.TotalSeconds);
                 ts = new TimeSpan(0, 0, tss);
                 volume = instrument.FlowRateLitresPerMinute * (tss / 60m);
-                volumeDm3 = (decimal)selectedZone.Recipe.InOperationSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / 60);
+                volumeDm3 = (decimal)selectedZone.Recipe.InOperationSampleTime.TotalSeconds * (instrument.FlowRateLitresPerMinute / SECONDS_PER_MINUTE);
 
                 builder.AppendLine();
                 builder.AppendFormat("In Operation sample time is {0} at {1}:{2}:{3} ({4} {5}).",
@@ -1405,7 +1405,7 @@ namespace TPLSecureFormsApp
         /// <summary>
         /// Used as seconds per minute when converting volume and flow to a sample time.
         /// </summary>
-        private const int DEFAULT_VELOCITY = 60;
+        private const int SECONDS_PER_MINUTE = 60;
 
         /// <summary>
         /// Order must match CountUnits values, because UpdateRecipeControls selects an item by
@@ -2060,18 +2060,18 @@ namespace TPLSecureFormsApp
                 case VolumeType.Liters:
                     // seconds = litres / LPM × 60. For example, 28.3 L at 28.3 L/min gives 60 s. A
                     // zero flow rate would throw DivideByZeroException.
-                    seconds = volume / flowRateLPM * DEFAULT_VELOCITY;
+                    seconds = volume / flowRateLPM * SECONDS_PER_MINUTE;
                     break;
                 case VolumeType.FT3:
                     // One cubic foot is taken as 28.3 L, so 1 ft³ at 28.3 L/min gives 60 s.
-                    seconds = volume * 28.3m / flowRateLPM * DEFAULT_VELOCITY;
+                    seconds = volume * 28.3m / flowRateLPM * SECONDS_PER_MINUTE;
                     break;
                 case VolumeType.M3:
-                    seconds = volume * 1000 / flowRateLPM * DEFAULT_VELOCITY;
+                    seconds = volume * 1000 / flowRateLPM * SECONDS_PER_MINUTE;
                     break;
                 default:
                     // An unknown unit gives 60 seconds.
-                    seconds = DEFAULT_VELOCITY;
+                    seconds = SECONDS_PER_MINUTE;
                     break;
             }
 
