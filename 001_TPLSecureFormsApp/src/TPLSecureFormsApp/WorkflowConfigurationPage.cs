@@ -137,7 +137,7 @@ namespace TPLSecureFormsApp
             uxZones.Items.Clear();
             foreach (IZone z in instrument.Zones)
             {
-                // Only valid zones of type INSTRUMENT are offered for picking locations.
+                // Only valid monitoring zones are offered for picking locations.
                 if (z.IsValid && z.Type == TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Monitor)
                 {
                     uxZones.Items.Add(z);

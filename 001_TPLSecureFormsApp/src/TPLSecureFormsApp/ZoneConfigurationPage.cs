@@ -1472,7 +1472,7 @@ namespace TPLSecureFormsApp
                 selectedStandard.ClassLevelIndex = selectedZone.ZoneClass;
                 selectedStandard.RoomStatusIndex = RecipeStatus.AsBuilt;
                 var sab = (decimal[])selectedStandard.ConcentrationLimitsNumberOfParticlesPerVolumeForCurrentChannelSizesAndClassLevel.Clone();
-                // Only the class level is restored. RoomStatusIndex stays at BuiltCondition, and
+                // Only the class level is restored. RoomStatusIndex stays at AsBuilt, and
                 // computeLargestParticleAndMinSampleTime relies on that when it reads the as-built
                 // volume for ISO 14644 and PAS 210 before setting any status.
                 selectedStandard.ClassLevelIndex = SavedClassLevelIndex;
@@ -2918,7 +2918,7 @@ namespace TPLSecureFormsApp
             if (initializing) return;
             if (selectedZone == null) return;
 
-            // A Maintenance zone always stores per cubic metre whatever the list shows. Other
+            // A classification zone always stores per cubic metre whatever the list shows. Other
             // zones map the list index directly onto CountUnits, so the list order must match the
             // enum.
             if (selectedZone.Type == TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Classify)
@@ -3038,7 +3038,7 @@ namespace TPLSecureFormsApp
             bool valid = true;
             int[] particleSizeChannels = selectedZone.Recipe.ChannelSizes;
             // Only enabled channels must have nonzero limits. Which limits are required depends on
-            // the zone: all four for a Cleanroom zone, the action limits including As Built for
+            // the zone: all four for a monitoring zone, the action limits including As Built for
             // standard 1, and otherwise the At Rest and In Operation action limits. The first zero
             // ends the check.
             for (int i = 0; i < particleSizeChannels.Length; i++)
@@ -3114,8 +3114,7 @@ namespace TPLSecureFormsApp
 
                     // The seconds are split into the three spinners. For example, 3725 seconds
                     // gives 1 hour, (3725 - 3600) / 60 = 2 minutes and 3725 % 60 = 5 seconds. The
-                    // cap to MaxRunTime above keeps the hours within the range the existing
-                    // comments give (99:59:59).
+                    // cap to MaxRunTime above keeps the time within 99:59:59.
                     uxAsBuiltSampleTimeHours.Value = sec / 3600;
                     uxAsBuiltSampleTimeMinutes.Value = (sec - (sec / 3600 * 3600)) / 60;
                     uxAsBuiltSampleTimeSeconds.Value = (sec % 60);
@@ -3314,7 +3313,7 @@ namespace TPLSecureFormsApp
                 {
                     newParentNode = uiManager.GetConfigClassifyNode(treeView, parentNode, true);
                 }
-                // The node is removed and then re-added under the Monitor node for a Cleanroom
+                // The node is removed and then re-added under the Monitor node for a monitoring
                 // zone, or the Classify node otherwise. It is reselected so the tree keeps
                 // pointing at the saved zone.
                 selectedZoneNode.Remove();
@@ -3326,7 +3325,7 @@ namespace TPLSecureFormsApp
                 if (selectedZone.Type == TELDEVIA.CC.Core.Interfaces.ZoneType.ZoneType_Classify)
                 {
                     // Locations are taken from locationsCopy by zone id. This assumes
-                    // locationsCopy is set whenever the type changes to Maintenance.
+                    // locationsCopy is set whenever the type changes to classification.
                     List<ILocation> zoneLocations = locationsCopy.FindAll(loc => loc.ZoneId == selectedZone.ZoneId);
                     instrument.Workflows.RemoveLocations(zoneLocations);
                 }
