@@ -26,9 +26,9 @@ namespace TELDEVIA.CC.Core.Misc
         else if (split.Length >= 2)
         {
           int index = name.Name.LastIndexOf(" ");
-          string finalPart = name.Name.Substring(0, index);
+          string prefix = name.Name.Substring(0, index);
           string number = name.Name.Substring(index + 1);
-          if (finalPart == text)
+          if (prefix == text)
           {
             if (int.TryParse(number, out int s))
             {
